@@ -1,0 +1,23 @@
+using System.Collections;
+namespace BeldeTor.Model
+{
+    using System.Runtime.CompilerServices;
+    internal class MailData
+    {
+        /// <summary>
+        /// Backing store for the folder table, null until it is set.
+        /// </summary>
+        private Hashtable f_FolderList;
+
+        /// <summary>
+        /// The property name keeps its spelling as it stands, so callers use this exact name.
+        /// </summary>
+        public Hashtable FoldrerList
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return f_FolderList; }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set { f_FolderList = value; }
+        }
+    }
+}
