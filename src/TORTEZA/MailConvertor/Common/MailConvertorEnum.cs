@@ -32,5 +32,59 @@ namespace TORTEZA.MailConvertor.Common
         internal static string FactoryClass = "ClassName";
     }
 
+    /// <summary>
+    /// The wizard's steps, in the order the Navigator shows them.
+    /// </summary>
+    internal enum Views
+    {
+        SourceFileSelection,
+        DisplayFolderHierarchy,
+        FilterOption,
+        Progress
+    }
 
+    /// <summary>
+    /// Which date of a mail the mail date filter compares.
+    /// </summary>
+    internal enum FilterCategory
+    {
+        ReceivedDate,
+        SentDate
+    }
+
+    /// <summary>
+    /// Naming patterns for per-item output files: Sub subject, Fr sender, then the date format.
+    /// </summary>
+    internal enum ConventionType
+    {
+        SubDaTe_DDMMYYYY,
+        Date_DDMMYYYY_FrSub,
+        Date_MMDDYYYY_SubFr,
+        Date_YYYYMMDD_FrSub,
+        FrSubDate_DDMMYYYY,
+        FrSubDate_YYYYMMDD
+    }
+
+    /// <summary>
+    /// How an output type is written: by a writer plug-in, or as EML copies by WriterManager.
+    /// </summary>
+    internal enum WriterDllTypes
+    {
+        IWriter,
+        EML
+    }
+
+    /// <summary>
+    /// Folder kinds; the reader's folder type is cast to this through int, so the order is the
+    /// reader's.
+    /// </summary>
+    internal enum FolderType
+    {
+        APPOINTMENT,
+        CONTACT,
+        JOURNAL,
+        STICKYNOTE,
+        TASK,
+        NOTE
+    }
 }

@@ -21,7 +21,7 @@ namespace TORTEZA.MailConvertor.Common
         public static string ToAddress_Release = "support@mailconverter.example";
         public static string CCAddress_Release = "support@mailconverter.example";
         public static string Password = "<SMTP_PASSWORD>";
-        public static string SmtpHostName = "smtp.mailconverter.example";
+        public static string SmtpHostName = System.Configuration.ConfigurationManager.AppSettings["SmtpHostName"];
         public static string BodyMessage = "Please send the full version license file. Following are details of purchase Order ID and Purchase Email ID.\n";
         public static string Subject = "Required License File For Full Version...";
         public static string MailSendSuccessMsg = "Request for full version License has been sent successfully. We will send you the license shortly after verification.";

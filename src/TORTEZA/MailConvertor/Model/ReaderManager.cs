@@ -4,7 +4,6 @@ using System.IO;
 using System.Reflection;
 
 using Logger;
-using DataEntity;
 
 /*********************************************
  * Project		:	MailExaminer.

@@ -706,8 +706,8 @@ namespace TORTEZA.MailConvertor.Model
                         break;
                 }
                 // Each pattern joins its parts with "_". For example, Date_YYYYMMDD_FrSub gives
-                // the date as yyyy-MM-dd, then the sender, then the subject. FrSubDate_YYYYMMDD
-                // builds subject and date only. An unknown value gives the subject alone.
+                // the date as yyyy-MM-dd, then the sender, then the subject. An unknown value
+                // gives the subject alone.
                 switch ((TORTEZA.MailConvertor.Common.ConventionType)p_ConvnetionType)
                 {
                     case TORTEZA.MailConvertor.Common.ConventionType.SubDaTe_DDMMYYYY:
@@ -726,7 +726,7 @@ namespace TORTEZA.MailConvertor.Model
                         strFileName = strSender + "_" + p_ItemSubject + "_" + objSentTime.ToString("dd-MM-yyyy");
                         break;
                     case TORTEZA.MailConvertor.Common.ConventionType.FrSubDate_YYYYMMDD:
-                        strFileName = p_ItemSubject + "_" + objSentTime.ToString("yyyy-MM-dd");
+                        strFileName = strSender + "_" + p_ItemSubject + "_" + objSentTime.ToString("yyyy-MM-dd");
                         break;
                     default:
                         strFileName = p_ItemSubject;
@@ -768,7 +768,7 @@ namespace TORTEZA.MailConvertor.Model
                     else
                     {
                         // The whole path is cleaned again. The drive part before the first
-                        // backslash is kept, so "C:" keeps its colon.
+                        // separator is kept, so "C:" keeps its colon.
                         strPath = removeInvalidCharsFromFilePath(strPath);
                        
                         if (!Directory.Exists(strPath))
@@ -1085,8 +1085,9 @@ namespace TORTEZA.MailConvertor.Model
         }
 
         /// <summary>
-        /// Replaces invalid path characters with "_", but only after the first backslash, so a
-        /// drive prefix such as "C:" is kept. With no backslash, the whole string is cleaned.
+        /// Replaces invalid path characters with "_", but only after the first directory separator,
+        /// so a drive prefix such as "C:" is kept. With no separator, the whole string is cleaned.
+        /// "/" is replaced only where it is not the platform's separator.
         /// </summary>
         private string removeInvalidCharsFromFilePath(string p_FilePath)
         {
@@ -1097,7 +1098,7 @@ namespace TORTEZA.MailConvertor.Model
             try
             {
                 strFilePath = p_FilePath;
-                int intSeparatorIndex = p_FilePath.IndexOf(@"\", 0);
+                int intSeparatorIndex = p_FilePath.IndexOf(Path.DirectorySeparatorChar, 0);
                 if (intSeparatorIndex < 0)
                 {
                     intSeparatorIndex = 0;
@@ -1115,7 +1116,8 @@ namespace TORTEZA.MailConvertor.Model
                 strFolderPath = strFolderPath.Replace(@"*", "_");
                 strFolderPath = strFolderPath.Replace(@"""", "_");
                 strFolderPath = strFolderPath.Replace(@"?", "_");
-                strFolderPath = strFolderPath.Replace(@"/", "_");
+                if (Path.DirectorySeparatorChar != '/')
+                    strFolderPath = strFolderPath.Replace(@"/", "_");
                 strFolderPath = strFolderPath.Replace(@">", "_");
                 strFolderPath = strFolderPath.Replace(@"<", "_");
                 strFolderPath = strFolderPath.Replace(@":", "_");

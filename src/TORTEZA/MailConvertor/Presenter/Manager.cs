@@ -21,6 +21,9 @@ using Logger;
 // Summary description for Manager
 namespace TORTEZA.MailConvertor.Presenter
 {    
+    using ReaderManager = TORTEZA.MailConvertor.Model.ReaderManager;
+    using WriterManager = TORTEZA.MailConvertor.Model.WriterManager;
+
     internal class Manager
     {
         #region Declaration

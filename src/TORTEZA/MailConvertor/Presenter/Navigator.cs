@@ -1,16 +1,12 @@
 namespace TORTEZA.MailConvertor.Presenter {
     using TORTEZA.MailConvertor.Common;
     using TORTEZA.MailConvertor.Presenter;
-    using TORTEZA.MailConvertor.ViewInfra;
     using TORTEZA.MailConvertor.View;
     using Logger;
-    using TORTEZA.MailConvertor.CommonLib;
-    using SysCRU;
     using System;
     using System.Collections;
     using System.Windows.Forms;
     using ReaderManager;
-    using IWriterInfra;
     
 
     

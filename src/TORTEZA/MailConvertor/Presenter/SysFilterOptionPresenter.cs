@@ -11,6 +11,8 @@ using Logger;
 
 namespace TORTEZA.MailConvertor.Presenter
 {
+    using Writer = TORTEZA.MailConvertor.Common.Writer;
+
     /// <summary>
     /// Presenter for the output-format and filter step: it lists writers, validates the date ranges
     /// and starts conversion on a background thread.

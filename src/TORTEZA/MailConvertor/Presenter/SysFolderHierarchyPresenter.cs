@@ -1,9 +1,5 @@
 using TORTEZA.MailConvertor.Common;
 using Logger;
-using MailExaminerCommon;
-using MailItem;
-using Selector;
-using ReaderManagerHelper;
 using PrinoVex.Gadgets;
 using System;
 using System.Collections;

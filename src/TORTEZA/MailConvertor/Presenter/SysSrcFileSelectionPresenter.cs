@@ -16,6 +16,8 @@ using System.Runtime.CompilerServices;
 
 namespace TORTEZA.MailConvertor.Presenter
 {
+    using Reader = TORTEZA.MailConvertor.Common.Reader;
+
     /// <summary>
     /// SrcFileSelectionPresenter class is the presenter for the Source file Screen
     /// </summary>

@@ -1,0 +1,163 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using TORTEZA.MailConvertor.View;
+
+namespace Tests
+{
+    /// <summary>
+    /// Runs the program's main window on a UI thread of its own, as Program.Main does, and lets a
+    /// test click its controls. The program's alerts are answered by AlertWatcher.
+    /// </summary>
+    internal sealed class UiHost : IDisposable
+    {
+        internal SysFrmMainView Main;
+
+        internal UiHost()
+        {
+            AlertWatcher.Start();
+            ManualResetEvent l_Shown = new ManualResetEvent(false);
+            Thread l_Thread = new Thread(() =>
+            {
+                Main = new SysFrmMainView();
+                Main.Shown += (s, e) => l_Shown.Set();
+                Application.Run(Main);
+            });
+            l_Thread.IsBackground = true;
+            l_Thread.SetApartmentState(ApartmentState.STA);
+            l_Thread.Start();
+            Assert(l_Shown.WaitOne(60000), "main window did not show");
+        }
+
+        internal T Do<T>(Func<T> p_Func)
+        {
+            return (T)Main.Invoke(p_Func);
+        }
+
+        internal void Do(Action p_Action)
+        {
+            Main.Invoke(p_Action);
+        }
+
+        /// <summary>
+        /// The control of the given name in the step shown, at any depth.
+        /// </summary>
+        internal T Get<T>(string p_Name) where T : Control
+        {
+            Control l_Step = Step;
+            return Do(() => l_Step.Controls.Find(p_Name, true).OfType<T>().First());
+        }
+
+        /// <summary>
+        /// The step shown in the main window's body.
+        /// </summary>
+        internal Control Step
+        {
+            get { return Do(() => Main.Controls.Find("pnlBody", false)[0].Controls.Cast<Control>().FirstOrDefault(c => c.Visible)); }
+        }
+
+        internal void Click(string p_Button)
+        {
+            Button l_Button = Get<Button>(p_Button);
+            Main.BeginInvoke(new Action(() => l_Button.PerformClick()));
+        }
+
+        internal static void WaitFor(Func<bool> p_Condition, string p_What)
+        {
+            DateTime l_End = DateTime.Now.AddSeconds(60);
+            while (!p_Condition())
+            {
+                Assert(DateTime.Now < l_End, "timed out waiting for " + p_What);
+                Thread.Sleep(100);
+            }
+        }
+
+        private static void Assert(bool p_Condition, string p_Message)
+        {
+            if (!p_Condition)
+                throw new Exception(p_Message);
+        }
+
+        public void Dispose()
+        {
+            // Hides the window without closing it: closing the main window ends the process.
+            Do(() => Main.Hide());
+        }
+    }
+
+    /// <summary>
+    /// Answers every message box the program shows, as a user would with its first button (OK or
+    /// Yes), and keeps their texts for the tests.
+    /// </summary>
+    internal static class AlertWatcher
+    {
+        private static readonly List<string> s_Alerts = new List<string>();
+        private static Thread s_Thread;
+        internal static Func<Form, bool> OnDialog;
+
+        internal static void Start()
+        {
+            lock (s_Alerts)
+            {
+                if (s_Thread != null)
+                    return;
+                s_Thread = new Thread(watch);
+                s_Thread.IsBackground = true;
+                s_Thread.Start();
+            }
+        }
+
+        internal static string[] Texts
+        {
+            get { lock (s_Alerts) return s_Alerts.ToArray(); }
+        }
+
+        internal static void Clear()
+        {
+            lock (s_Alerts) s_Alerts.Clear();
+        }
+
+        internal static string WaitFor(string p_Part)
+        {
+            string l_Found = null;
+            UiHost.WaitFor(() => (l_Found = Texts.FirstOrDefault(t => t.Contains(p_Part))) != null, "alert '" + p_Part + "'");
+            return l_Found;
+        }
+
+        private static void watch()
+        {
+            HashSet<Form> l_Answered = new HashSet<Form>();
+            while (true)
+            {
+                Thread.Sleep(100);
+                try
+                {
+                    foreach (Form l_Form in Application.OpenForms.Cast<Form>().ToArray())
+                    {
+                        if (!l_Form.Visible || l_Answered.Contains(l_Form))
+                            continue;
+                        Type l_Type = l_Form.GetType();
+                        if (l_Type.Name == "MessageBoxForm")
+                        {
+                            string l_Text = (string)l_Type.GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(l_Form);
+                            Button[] l_Buttons = (Button[])l_Type.GetField("buttons", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(l_Form);
+                            lock (s_Alerts) s_Alerts.Add(l_Text);
+                            l_Answered.Add(l_Form);
+                            l_Form.BeginInvoke(new Action(() => l_Buttons.First(b => b != null).PerformClick()));
+                        }
+                        else if (OnDialog != null && OnDialog(l_Form))
+                        {
+                            l_Answered.Add(l_Form);
+                        }
+                    }
+                }
+                catch (InvalidOperationException)
+                {
+                }
+            }
+        }
+    }
+}
