@@ -9,27 +9,43 @@ using TORTEZA.MailConvertor.View;
 namespace Tests
 {
     /// <summary>
-    /// Runs the program's main window on a UI thread of its own, as Program.Main does, and lets a
-    /// test click its controls. The program's alerts are answered by AlertWatcher.
+    /// Shows the program's main window, as Program.Main does, on the one UI thread that all tests
+    /// share (Mono's forms keep to one), and lets a test click its controls. The program's alerts
+    /// are answered by AlertWatcher.
     /// </summary>
     internal sealed class UiHost : IDisposable
     {
+        private static Control s_UiThread;
         internal SysFrmMainView Main;
 
         internal UiHost()
         {
             AlertWatcher.Start();
-            ManualResetEvent l_Shown = new ManualResetEvent(false);
-            Thread l_Thread = new Thread(() =>
+            lock (typeof(UiHost))
+            {
+                if (s_UiThread == null)
+                {
+                    ManualResetEvent l_Ready = new ManualResetEvent(false);
+                    Thread l_Thread = new Thread(() =>
+                    {
+                        s_UiThread = new Control();
+                        s_UiThread.CreateControl();
+                        l_Ready.Set();
+                        Application.Run();
+                    });
+                    l_Thread.IsBackground = true;
+                    l_Thread.SetApartmentState(ApartmentState.STA);
+                    l_Thread.Start();
+                    l_Ready.WaitOne();
+                }
+            }
+            s_UiThread.BeginInvoke(new Action(() =>
             {
                 Main = new SysFrmMainView();
-                Main.Shown += (s, e) => l_Shown.Set();
-                Application.Run(Main);
-            });
-            l_Thread.IsBackground = true;
-            l_Thread.SetApartmentState(ApartmentState.STA);
-            l_Thread.Start();
-            Assert(l_Shown.WaitOne(60000), "main window did not show");
+                Main.Show();
+            }));
+            // Load shows the first-run dialog before the first step.
+            WaitFor(() => Main != null && Main.IsHandleCreated && Step != null, "the first step");
         }
 
         internal T Do<T>(Func<T> p_Func)
@@ -96,7 +112,8 @@ namespace Tests
     {
         private static readonly List<string> s_Alerts = new List<string>();
         private static Thread s_Thread;
-        internal static Func<Form, bool> OnDialog;
+        internal static readonly string LotusNotesFolder = Mbox.NewFolder();
+        internal static bool LotusNotesDialogAnswered;
 
         internal static void Start()
         {
@@ -148,9 +165,17 @@ namespace Tests
                             l_Answered.Add(l_Form);
                             l_Form.BeginInvoke(new Action(() => l_Buttons.First(b => b != null).PerformClick()));
                         }
-                        else if (OnDialog != null && OnDialog(l_Form))
+                        else if (l_Form is LotusNotesPath)
                         {
+                            // The first-run dialog: the folder a user would type, then OK.
+                            LotusNotesPath l_Dialog = (LotusNotesPath)l_Form;
                             l_Answered.Add(l_Form);
+                            LotusNotesDialogAnswered = true;
+                            l_Form.BeginInvoke(new Action(() =>
+                            {
+                                l_Dialog.txtboxLotusNotesPath.Text = LotusNotesFolder;
+                                l_Form.Controls.Find("btnOK", false).OfType<Button>().First().PerformClick();
+                            }));
                         }
                     }
                 }

@@ -433,7 +433,7 @@ namespace TORTEZA.MailConvertor.Model
                                         else
                                         {
                                             objExpItem.ErrorMsg   = "";
-                                            OnItemExported(objExpItem);
+                                            OnItemExportFailure(objExpItem);
                                         }
                                         break;
                                     }
