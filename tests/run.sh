@@ -5,7 +5,7 @@
 set -u
 cd "$(dirname "$0")/.."
 dotnet build tests/Tests.csproj -nologo -v q || exit 1
-runner="${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net472"
+runner="$(dotnet nuget locals global-packages --list | sed 's/^global-packages: //')xunit.runner.console/2.9.3/tools/net472"
 cp "$runner"/* build/
 # The runner is the program here: it takes the program's settings, as on a first start.
 sed 's/key="IsFirstRun" value="[a-z]*"/key="IsFirstRun" value="true"/' build/BeldeTor.exe.config > build/xunit.console.exe.config

@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using System.IO;
 using System.Windows.Forms;
 using Logger;
 using PrinoVex.Gadgets;
@@ -138,7 +137,7 @@ namespace TORTEZA.MailConvertor.View
             try
             {
                 string l_Destination = txtDestination.Text.Trim();
-                if (l_Destination.Length == 0 || !Directory.Exists(l_Destination))
+                if (l_Destination.Length == 0)
                 {
                     showAlert("Please select the destination path.");
                     return;
