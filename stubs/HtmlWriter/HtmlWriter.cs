@@ -30,7 +30,6 @@ namespace HtmlWriter
     public class HtmlWriter : IWriter
     {
         private readonly Guid m_WriterID = Guid.NewGuid();
-        private bool m_Released;
 
         public event ExportSuccess OnExportSuccess;
         public event ExportFailure OnExportFailure;
@@ -51,11 +50,11 @@ namespace HtmlWriter
             Mail l_Mail = p_Params == null ? null : p_Params.objGenericMsgItem as Mail;
             ItemInfo l_Info = new ItemInfo();
             l_Info.Type = ItemType.NOTE;
+            l_Info.Subject = (l_Mail == null ? null : l_Mail.Subject) ?? "";
             try
             {
                 l_Info.FolderPath = p_Folder.m_folderPath;
                 l_Info.ReaderID = p_Folder.m_objFolderID.m_objMailboxId.m_strReaderID;
-                l_Info.Subject = p_Params.objGenericMsgItem == null ? "" : (p_Params.objGenericMsgItem.Subject ?? "");
                 if (l_Mail == null || string.IsNullOrEmpty(l_Mail.m_strEMLFilePath) || !File.Exists(l_Mail.m_strEMLFilePath))
                 {
                     throw new InvalidOperationException("The item is not a mail with an existing .eml file.");
@@ -79,10 +78,6 @@ namespace HtmlWriter
             catch (Exception ex)
             {
                 l_Info.ErrorMsg = ex.Message;
-                if (l_Info.Subject == null)
-                {
-                    l_Info.Subject = "";
-                }
                 if (OnExportFailure != null)
                 {
                     OnExportFailure(l_Info);
@@ -94,7 +89,6 @@ namespace HtmlWriter
         public void Release()
         {
             // Every page is written and closed in AddItem; nothing is left to flush.
-            m_Released = true;
         }
 
         /// <summary>

@@ -150,12 +150,6 @@ namespace PSTWriter
 
         private static ItemType GetItemType(GenericMessageItem p_Item)
         {
-            if (p_Item is Mail) return ItemType.NOTE;
-            if (p_Item is NoteItem) return ItemType.STICKYNOTE;
-            if (p_Item is AppointmentItem) return ItemType.APPOINTMENT;
-            if (p_Item is TaskItem) return ItemType.TASK;
-            if (p_Item is ContactItem) return ItemType.CONTACT;
-            if (p_Item is JournalItem) return ItemType.JOURNAL;
             if (p_Item == null) return ItemType.OTHERS;
             switch (p_Item.m_objIPMClassType)
             {
