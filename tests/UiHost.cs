@@ -39,13 +39,17 @@ namespace Tests
                     l_Ready.WaitOne();
                 }
             }
+            bool l_Shown = false;
             s_UiThread.BeginInvoke(new Action(() =>
             {
                 Main = new SysFrmMainView();
                 Main.Show();
+                l_Shown = true;
             }));
-            // Load shows the first-run dialog before the first step.
-            WaitFor(() => Main != null && Main.IsHandleCreated && Step != null, "the first step");
+            // Load shows the first-run dialog before the first step, whose own Load fills it. Both
+            // run inside Show, before Mono notes the window's thread: until Show returns, an Invoke
+            // from here would run on this thread, in the middle of Load.
+            WaitFor(() => l_Shown && Step != null, "the first step");
         }
 
         internal T Do<T>(Func<T> p_Func)

@@ -12,14 +12,16 @@ sed 's/key="IsFirstRun" value="[a-z]*"/key="IsFirstRun" value="true"/' build/Bel
 rm -f build/results.xml build/LNPrerequisite.txt
 MONO_IOMAP=all xvfb-run -a -s "-screen 0 1280x1024x24" mono build/xunit.console.exe build/Tests.dll \
   -noshadow -noappdomain -parallel none -xml build/results.xml &
+xvfb=$!
 # A conversion stopped at the demo limit may leave its reader thread waiting for ever, as in the
 # program, where ending the window ends the process: stop the runner once its results are written.
+# Only this run's runner is stopped: the child of its own xvfb-run.
 for _ in $(seq 1 1500); do
-  kill -0 $! 2>/dev/null || break
-  if grep -qs "</assemblies>" build/results.xml; then sleep 5; pkill -f "xunit.console.exe build/Tests.dll"; break; fi
+  kill -0 $xvfb 2>/dev/null || break
+  if grep -qs "</assemblies>" build/results.xml; then sleep 5; pkill -P $xvfb -f xunit.console.exe; break; fi
   sleep 1
 done
-wait $!
+wait $xvfb
 passed=$(grep -o 'result="Pass"' build/results.xml 2>/dev/null | wc -l)
 failed=$(grep -o 'result="Fail"' build/results.xml 2>/dev/null | wc -l)
 echo "$passed passed, $failed failed"
