@@ -43,13 +43,24 @@ namespace PrinoVex.Gadgets
 
         public static DialogResult ShowAlert(string p_Title, string p_Text, Choice p_Choice)
         {
-            return MessageBox.Show(p_Text, p_Title, buttons(p_Choice));
+            return show(() => MessageBox.Show(p_Text, p_Title, buttons(p_Choice)));
         }
 
         public static DialogResult ShowAlert(string p_Company, string p_Title, string p_Text, Choice p_Choice, IconType p_Icon)
         {
             MessageBoxIcon l_Icon = p_Icon == IconType.ERROR ? MessageBoxIcon.Error : p_Icon == IconType.WARNING ? MessageBoxIcon.Warning : MessageBoxIcon.Information;
-            return MessageBox.Show(p_Text, p_Title, buttons(p_Choice), l_Icon);
+            return show(() => MessageBox.Show(p_Text, p_Title, buttons(p_Choice), l_Icon));
+        }
+
+        /// <summary>
+        /// Shows the alert on the thread of the program's windows, also when a worker thread (a
+        /// scan) raises it: under Mono, a window drawn on a second thread while the first draws
+        /// corrupts the native heap of the drawing library, and the process crashes.
+        /// </summary>
+        private static DialogResult show(Func<DialogResult> p_Show)
+        {
+            Form l_Window = Application.OpenForms.Count > 0 ? Application.OpenForms[0] : null;
+            return l_Window != null && l_Window.InvokeRequired ? (DialogResult)l_Window.Invoke(p_Show) : p_Show();
         }
 
         public static bool IsOutlookInstalled()
