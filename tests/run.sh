@@ -10,7 +10,9 @@ cp "$runner"/* build/
 # The runner is the program here: it takes the program's settings, as on a first start.
 sed 's/key="IsFirstRun" value="[a-z]*"/key="IsFirstRun" value="true"/' build/BeldeTor.exe.config > build/xunit.console.exe.config
 rm -f build/results.xml build/LNPrerequisite.txt
-MONO_IOMAP=all xvfb-run -a -s "-screen 0 1280x1024x24" mono build/xunit.console.exe build/Tests.dll \
+# -noreset: WinForms under Mono opens the display, closes it and opens it again at once; an Xvfb
+# that resets when its last client leaves drops that second connection now and then.
+MONO_IOMAP=all xvfb-run -a -s "-screen 0 1280x1024x24 -noreset" mono build/xunit.console.exe build/Tests.dll \
   -noshadow -noappdomain -parallel none -xml build/results.xml &
 xvfb=$!
 # A conversion stopped at the demo limit may leave its reader thread waiting for ever, as in the
