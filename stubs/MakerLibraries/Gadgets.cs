@@ -17,19 +17,22 @@ namespace PrinoVex.Gadgets
     {
         /// <summary>
         /// True when another process runs the same program. Under Mono every program runs in a
-        /// "mono" process, so there the other process's command line must name this program's file.
+        /// "mono" process, so there the other process's command line must start with the same
+        /// runtime and name this program's file; a shell that starts the program names it too.
         /// </summary>
         public static bool checkPrevInstance()
         {
             Process l_Current = Process.GetCurrentProcess();
             string l_Program = Path.GetFileName(Assembly.GetEntryAssembly().Location);
+            string l_Runtime = File.Exists("/proc/self/cmdline") ? Path.GetFileName(File.ReadAllText("/proc/self/cmdline").Split('\0')[0]) : null;
             foreach (Process l_Process in Process.GetProcesses())
             {
                 try
                 {
                     string l_CmdLine = "/proc/" + l_Process.Id + "/cmdline";
-                    if (l_Process.Id != l_Current.Id && (File.Exists(l_CmdLine)
-                        ? Array.Exists(File.ReadAllText(l_CmdLine).Split('\0'), a => Path.GetFileName(a) == l_Program)
+                    string[] l_Args = File.Exists(l_CmdLine) ? File.ReadAllText(l_CmdLine).Split('\0') : null;
+                    if (l_Process.Id != l_Current.Id && (l_Args != null
+                        ? Path.GetFileName(l_Args[0]) == l_Runtime && Array.Exists(l_Args, a => Path.GetFileName(a) == l_Program)
                         : l_Process.ProcessName == l_Current.ProcessName))
                         return true;
                 }
