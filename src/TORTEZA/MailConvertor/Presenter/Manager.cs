@@ -1141,7 +1141,10 @@ namespace TORTEZA.MailConvertor.Presenter
                             m_FileQueueMapping[strReaderID] = objReaderQueue;
                         }
                     }
-                    objResetEvent.WaitOne();
+                    // Counted again after the Reset: dequeueMailThread may have drained the queue
+                    // and set the event in between, and then it does not set it again.
+                    if (objMailItemQueue.Count >= 20)
+                        objResetEvent.WaitOne();
                     
                 }
                 // In demo mode the check against i is always true because i stays 0. The effective
