@@ -1,14 +1,17 @@
 using System;
+using System.Collections;
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using TORTEZA.MailConvertor.Common;
+using TORTEZA.MailConvertor.Presenter;
 using Xunit;
 
 namespace Tests
 {
     /// <summary>
-    /// Rules a conversion through the Manager rests on: naming, output paths, date filters and
-    /// the demo limit.
+    /// Rules a conversion through the Manager rests on: the scan's end, naming, output paths,
+    /// date filters and the demo limit.
     /// </summary>
     public class ConversionRuleTests
     {
@@ -44,6 +47,14 @@ namespace Tests
             l_Filter.ToMailDate = new DateTime(2024, 1, 21);
             l_Run.Run(Mbox.Write(Mbox.NewFolder(), "inbox.mbox", Mbox.Subjects(4), new[] { 0, 10, 20, 30 }));
             Assert.Equal(new[] { "Message 02_11-01-2024.eml", "Message 03_21-01-2024.eml" }, l_Run.Files("*.eml").Select(Path.GetFileName).OrderBy(n => n));
+        }
+
+        [Fact]
+        public void AScanOfNoFileReturns()
+        {
+            Manager l_Manager = new Manager();
+            Task l_Scan = Task.Run(() => l_Manager.ReadFiles(new ArrayList(), Mbox.Reader("MboxReader.dll"), true, Mbox.NewFolder(), "", "MboxReader.MboxReaderFactory"));
+            Assert.True(l_Scan.Wait(TimeSpan.FromSeconds(30)));
         }
 
         [Fact]

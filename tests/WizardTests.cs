@@ -1,7 +1,10 @@
 using System;
+using System.Data;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using TORTEZA.MailConvertor.Common;
+using TORTEZA.MailConvertor.Presenter;
 using TORTEZA.MailConvertor.View;
 using Xunit;
 
@@ -48,6 +51,10 @@ namespace Tests
                 Assert.StartsWith("Sea Monkey mail folders", l_Ui.Do(() => l_Ui.Get<Label>("lblDescription").Text));
 
                 chooseSource(l_Ui, Mbox.NewFolder(), true);
+                AlertWatcher.WaitFor("There are no file(s) of the selected Source Type.");
+                Assert.IsType<SysSrcFileSelectionView>(l_Ui.Step);
+                AlertWatcher.Clear();
+                chooseSource(l_Ui, Path.Combine(Mbox.NewFolder(), "missing"), true);
                 AlertWatcher.WaitFor("There are no file(s) of the selected Source Type.");
                 Assert.IsType<SysSrcFileSelectionView>(l_Ui.Step);
 
@@ -165,6 +172,23 @@ namespace Tests
                 Assert.Equal(2, l_Errors.Length);
                 Assert.StartsWith(l_First + ",first.mbox\\first," + new string('x', 300) + ",", l_Errors[1]);
             }
+        }
+
+        /// <summary>
+        /// The progress step's CSV writer keeps a value with a comma, quotes or a line break in
+        /// one quoted field.
+        /// </summary>
+        [Fact]
+        public void CsvFileKeepsAValueWithACommaQuotesOrALineBreakInOneField()
+        {
+            DataTable l_Table = new DataTable();
+            l_Table.Columns.Add("Subject");
+            l_Table.Columns.Add("Count");
+            l_Table.Rows.Add("Lunch, \"today\"\nor not", "1");
+            string l_Path = Path.Combine(Mbox.NewFolder(), "report.csv");
+            new SysProgressStatusPresenter(null, new ViewDTO { ManagerObj = new Manager() }).CreateCSVFile(l_Table, l_Path);
+            string l_Line = Environment.NewLine;
+            Assert.Equal("Subject,Count" + l_Line + "\"Lunch, \"\"today\"\"\nor not\",1" + l_Line, File.ReadAllText(l_Path));
         }
     }
 }

@@ -78,7 +78,7 @@ namespace PrinoVex.Gadgets
         }
     }
 
-    public class FolderBrowserDialogEx
+    public class FolderBrowserDialogEx : IDisposable
     {
         private readonly FolderBrowserDialog m_Dialog = new FolderBrowserDialog();
 
@@ -91,6 +91,11 @@ namespace PrinoVex.Gadgets
         public DialogResult ShowDialog()
         {
             return m_Dialog.ShowDialog();
+        }
+
+        public void Dispose()
+        {
+            m_Dialog.Dispose();
         }
     }
 }

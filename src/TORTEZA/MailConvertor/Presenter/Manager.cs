@@ -533,7 +533,8 @@ namespace TORTEZA.MailConvertor.Presenter
         {
             try
             {
-                m_Events = new ManualResetEvent(false);
+                // Set from the start when there is no file to scan, so the wait below returns.
+                m_Events = new ManualResetEvent(p_SrcFiles.Count == 0);
                 // The number of files still being scanned. Each BeginScan decrements it in its
                 // finally block, and the last one to finish sets m_Events.
                 m_isNumBusy = p_SrcFiles.Count;
@@ -553,12 +554,10 @@ namespace TORTEZA.MailConvertor.Presenter
                     WaitCallback callback = new WaitCallback(BeginScan);
                     ThreadPool.QueueUserWorkItem(callback, objThreadData);
                 }
-                // Blocks the caller until every queued BeginScan has finished. If p_SrcFiles is
-                // empty the counter starts at 0, nothing ever sets the event, and this wait never
-                // returns.
+                // Blocks the caller until every queued BeginScan has finished.
                 m_Events.WaitOne();
 
-                // m_CorruptFileCount is incremented from pool threads with ++. It is read and
+                // m_CorruptFileCount is incremented atomically from pool threads. It is read and
                 // cleared here only after every scan has signalled.
                 if (m_CorruptFileCount > 0)
                 {
@@ -595,7 +594,8 @@ namespace TORTEZA.MailConvertor.Presenter
             string strDllPath = string.Empty;
             bool IsQuickScan = false;
             string strDestinationPath = string.Empty;
-            Queue objMailItemQueue = new Queue();
+            // A reader thread enqueues and a dequeue thread dequeues: the queue is synchronized.
+            Queue objMailItemQueue = Queue.Synchronized(new Queue());
             string p_DestType = string.Empty;
             string factory = string.Empty;
             int p_TotalFilesCount = 0;
@@ -617,24 +617,29 @@ namespace TORTEZA.MailConvertor.Presenter
                 {
                     // Each reader gets its own item queue paired with a pause event, stored as
                     // object[] { Queue, ManualResetEvent }. Slot 0 and slot 1 are read by position
-                    // in enqueMail, GetQueue and dequeueMailThread.
-                    if (!m_FileQueueMapping.ContainsKey(strReaderId))
+                    // in enqueMail, GetQueue and dequeueMailThread. Files are scanned on several
+                    // pool threads at once, so the tables are written under m_LockObj.
+                    lock (m_LockObj)
                     {
-                        object[] objQueueMapping = { objMailItemQueue, objQueueResetEvent };
-                        m_FileQueueMapping.Add(strReaderId, objQueueMapping);
-                    }
+                        if (!m_FileQueueMapping.ContainsKey(strReaderId))
+                        {
+                            object[] objQueueMapping = { objMailItemQueue, objQueueResetEvent };
+                            m_FileQueueMapping.Add(strReaderId, objQueueMapping);
+                        }
 
-                    if (!m_ReaderFileMapping.ContainsKey(strReaderId))
-                    {
-                        // Slot 0 holds the source path, which MigrateFolders matches against. Slot
-                        // 1 holds the running count of dequeued items used for the demo limit.
-                        object[] objParms = { strSrcPath, 0 };
-                        m_ReaderFileMapping.Add(strReaderId, objParms);
+                        if (!m_ReaderFileMapping.ContainsKey(strReaderId))
+                        {
+                            // Slot 0 holds the source path, which MigrateFolders matches against.
+                            // Slot 1 holds the running count of dequeued items used for the demo
+                            // limit.
+                            object[] objParms = { strSrcPath, 0 };
+                            m_ReaderFileMapping.Add(strReaderId, objParms);
+                        }
                     }
                 }
                 else
                 {
-                    m_CorruptFileCount++;
+                    Interlocked.Increment(ref m_CorruptFileCount);
                     m_LogFileObj.LogError(CLASS_NAME, "BeginScan", "Reader ID is Null of file :"+strSrcPath);
                 }
             }
@@ -752,6 +757,7 @@ namespace TORTEZA.MailConvertor.Presenter
                             objThData.FileName = strFile;
                             objThData.FilePath = objEntry.Key.ToString();
                             objThData.IsHTml = m_IsHTML;                        
+                            objThData.Size = l_Size;
                             objThData.Extension = m_Extension;
                             m_SelectedFolderList = (ArrayList)objEntry.Value;
                             objThData.SourceExtension = m_ViewDTOObj.SrcFileSelectionVDTOObj.SourceExtension;
@@ -801,6 +807,9 @@ namespace TORTEZA.MailConvertor.Presenter
                             }
                             else
                             {
+                                // No conversion thread runs for this file, so it leaves the busy
+                                // count here.
+                                Interlocked.Decrement(ref m_isNumBusy);
                                 if (OnUpdateFileStatus != null)
                                 {
                                     OnUpdateFileStatus(objThData.FilePath, "Error");

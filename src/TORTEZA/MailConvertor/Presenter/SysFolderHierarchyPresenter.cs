@@ -171,6 +171,7 @@ namespace TORTEZA.MailConvertor.Presenter
                     // The call always passes true, so only the indexed image set is used here.
                     int p_ImageIndex = getImageIndex(p_FolderDetails, true);
                     oChildNode.ImageIndex = p_ImageIndex;
+                    oChildNode.SelectedImageIndex = p_ImageIndex;
                     string ParentFolderId = p_FolderDetails.ParentFolderId;
                     if (NodeAdded != null)
                     {

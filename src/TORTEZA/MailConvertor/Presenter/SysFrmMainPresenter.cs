@@ -91,7 +91,7 @@ namespace TORTEZA.MailConvertor.Presenter
                     bool isReg = RegisterLNCOM(strLotusNotesPath);
                     // The marker file is created whatever RegisterLNCOM returns, so a failed copy
                     // or registration is not attempted again on later starts.
-                    objLnPrereqFile.Create();
+                    objLnPrereqFile.Create().Close();
                 }
             }
             #endregion

@@ -167,15 +167,16 @@ namespace TORTEZA.MailConvertor.Presenter
 
         /// <summary>
         /// Writes a header row of column names, then one line per row, with commas between fields
-        /// and DBNull written as an empty field. Values are not quoted, so a value containing a
-        /// comma or line break shifts the columns. An existing file is overwritten.
+        /// and DBNull written as an empty field. A value containing a comma, quote or line break
+        /// is written in quotes, with its quotes doubled. An existing file is overwritten.
         /// </summary>
         internal void CreateCSVFile(DataTable dt, string strFilePath)
         {
+            StreamWriter sw = null;
             try
             {
 
-                StreamWriter sw = new StreamWriter(strFilePath, false);
+                sw = new StreamWriter(strFilePath, false);
 
                 int iColCount = dt.Columns.Count;
                 for (int i = 0; i < iColCount; i++)
@@ -193,7 +194,12 @@ namespace TORTEZA.MailConvertor.Presenter
                     {
                         if (!Convert.IsDBNull(dr[i]))
                         {
-                            sw.Write(dr[i].ToString());
+                            string l_Value = dr[i].ToString();
+                            if (l_Value.IndexOfAny(new char[] { ',', '"', '\r', '\n' }) >= 0)
+                            {
+                                l_Value = "\"" + l_Value.Replace("\"", "\"\"") + "\"";
+                            }
+                            sw.Write(l_Value);
                         }
                         if (i < iColCount - 1)
                         {
@@ -202,8 +208,6 @@ namespace TORTEZA.MailConvertor.Presenter
                     }
                     sw.Write(sw.NewLine);
                 }
-                // Close is skipped when a write throws, which leaves the file handle open until
-                // finalization.
                 sw.Close();
 
             }
@@ -211,6 +215,14 @@ namespace TORTEZA.MailConvertor.Presenter
             {
                 // The method name logged here is ManagerObj_OnExportItem, not CreateCSVFile.
                 m_LogFileObj.LogError(CLASSNAME, "ManagerObj_OnExportItem", l_excp);
+            }
+            finally
+            {
+                // Also closes the file when a write throws.
+                if (sw != null)
+                {
+                    sw.Close();
+                }
             }
         }
         /// <summary>

@@ -93,10 +93,10 @@ namespace TORTEZA.MailConvertor.Presenter
                         m_FileExtension = m_Rows[0][SourceTypeDetailsDT.Extension].ToString();
                         m_FactoryClass = m_Rows[0][SourceTypeDetailsDT.Factory].ToString();
                     }
-                    // A null list from getFileList makes the Count check throw; the catch logs it
-                    // and the user sees no alert.
+                    // A null list from getFileList, as for a missing folder, gets the same alert as
+                    // an empty one.
                     ArrayList m_FileList = getFileList(p_SrcPath, m_FileExtension, m_SrcType);
-                    if (m_FileList.Count == 0)
+                    if (m_FileList == null || m_FileList.Count == 0)
                     {
                         Util.ShowAlert("PrinoVex", "PrinoVex Mail Converter-v1.0", "There are no file(s) of the selected Source Type.", Choice.OK, IconType.ERROR);
                         return;
@@ -109,9 +109,11 @@ namespace TORTEZA.MailConvertor.Presenter
                         m_ViewDTOObj.SrcFileSelectionVDTOObj.SourceExtension = m_FileExtension;
                         m_ViewDTOObj.SrcFileSelectionVDTOObj.FactoryClass = m_FactoryClass;
                         // Only the exact strings "Quick", "Advance" and "Quick,Advance" set a
-                        // flag; a differently spaced or ordered value leaves both flags at their
-                        // previous state.
+                        // flag; both are cleared first, so an earlier choice of source type does
+                        // not carry over, and a differently spaced or ordered value sets neither.
                         string m_ScanMode = m_Rows[0][SourceTypeDetailsDT.SupportedScanMode].ToString();
+                        m_ViewDTOObj.SrcFileSelectionVDTOObj.QuickScan = false;
+                        m_ViewDTOObj.SrcFileSelectionVDTOObj.AdvanceScan = false;
                         if (m_ScanMode == "Quick")
                             m_ViewDTOObj.SrcFileSelectionVDTOObj.QuickScan = true;
                         if (m_ScanMode == "Advance")
@@ -189,10 +191,12 @@ namespace TORTEZA.MailConvertor.Presenter
             // The default 0 is returned when DefaultProfile is missing, giving a profile name of
             // "0".
             string profileName = OurKey.GetValue(strDefaultProfile, 0).ToString();
+            OurKey.Close();
             string profileLoc = strProfilesLoc + "\\" + profileName;
 
             Microsoft.Win32.RegistryKey NextKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(profileLoc + "\\" + strMail);
             object objPROFILE = NextKey.GetValue(strPSTprofiles, 0);
+            NextKey.Close();
             // A value that is not binary makes this null and the loop below throws on Length.
             byte[] mproffile = objPROFILE as byte[];
             string conRes = "";
@@ -288,6 +292,7 @@ namespace TORTEZA.MailConvertor.Presenter
                 // is swallowed and the partial hex text built so far is returned.
                 NextKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(PSTGuid.ToString());
                 object objPSTPATH = NextKey.GetValue(path, 0);
+                NextKey.Close();
                 byte[] mpath = objPSTPATH as byte[];
                 // Bytes are rendered as two-digit uppercase hex in order, so bytes 0x1 and 0xAB
                 // give "01AB", which is then used as a subkey name.
@@ -337,6 +342,7 @@ namespace TORTEZA.MailConvertor.Presenter
                 // result false.
                 NextKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(PSTGuid.ToString());
                 object obtainedfromReg = NextKey.GetValue(path_SERVICE_UID, 0);
+                NextKey.Close();
                 byte[] mobj = obtainedfromReg as byte[];
                 short   valofObj = 0;
                 // Hex digits of each byte are appended to the decimal text of the running value
@@ -379,6 +385,7 @@ namespace TORTEZA.MailConvertor.Presenter
             {
                 NextKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(PSTGuid.ToString());
                 object objPSTNAME = NextKey.GetValue(path_PST_location, 0);
+                NextKey.Close();
                 // Every nonzero element is taken as one character, so zero bytes between
                 // characters are skipped and the text is rebuilt from the raw byte array.
                 foreach (object eachelem in (System.Collections.IEnumerable)objPSTNAME)
@@ -588,6 +595,7 @@ namespace TORTEZA.MailConvertor.Presenter
                         // folder dialog clears it.
                         SelectedPath = p_Path;
                     }
+                    m_OpenFileDialog.Dispose();
                    
                 }
                 else
@@ -606,6 +614,7 @@ namespace TORTEZA.MailConvertor.Presenter
                     {
                         SelectedPath = String.Empty;
                     }
+                    FolderObj.Dispose();
                 }
                 
             }
@@ -703,16 +712,13 @@ namespace TORTEZA.MailConvertor.Presenter
                                 {
                                     // A reader element missing any of these attributes is skipped
                                     // silently.
-                                    if ((m_ReaderNode != null) && (m_ReaderNode.Name == Reader.TAG_NAME) && (m_ReaderNode.Attributes[Reader.NAME] != null) && (m_ReaderNode.Attributes[Reader.EXTENSIONS] != null) && (m_ReaderNode.Attributes[Reader.DLL] != null) && (m_ReaderNode.Attributes[Reader.VERSION] != null) && (m_ReaderNode.Attributes[Reader.SUPPORTED_SCAN_MODES] != null))
+                                    if ((m_ReaderNode != null) && (m_ReaderNode.Name == Reader.TAG_NAME) && (m_ReaderNode.Attributes[Reader.NAME] != null) && (m_ReaderNode.Attributes[Reader.EXTENSIONS] != null) && (m_ReaderNode.Attributes[Reader.DLL] != null) && (m_ReaderNode.Attributes[Reader.VERSION] != null) && (m_ReaderNode.Attributes[Reader.SUPPORTED_SCAN_MODES] != null) && (m_ReaderNode.Attributes[Reader.FactoryClass] != null))
                                     {
                                         string m_Name = m_ReaderNode.Attributes[Reader.NAME].Value;
                                         string m_Extensions = m_ReaderNode.Attributes[Reader.EXTENSIONS].Value;
                                         string m_DllName = m_ReaderNode.Attributes[Reader.DLL].Value;
                                         string m_VersionString = m_ReaderNode.Attributes[Reader.VERSION].Value;
                                         string m_ScanModeString = m_ReaderNode.Attributes[Reader.SUPPORTED_SCAN_MODES].Value;
-                                        // FactoryClass is not part of the check above, so a reader
-                                        // without it throws here and the whole remaining list is
-                                        // abandoned.
                                         string m_FactoryClass = m_ReaderNode.Attributes[Reader.FactoryClass].Value;
                                         ReaderDetails m_ReaderDetails = new ReaderDetails();
                                         m_ReaderDetails.Name = m_Name;

@@ -120,6 +120,7 @@ namespace TORTEZA.MailConvertor.View
                 l_Dialog.ShowNewFolderButton = true;
                 if (l_Dialog.ShowDialog() == DialogResult.OK)
                     txtDestination.Text = l_Dialog.SelectedPath;
+                l_Dialog.Dispose();
             }
             catch (Exception ex)
             {
