@@ -567,16 +567,16 @@ namespace TORTEZA.MailConvertor.Model
                         // key.
                         m_ReadersListObj.Add(f_strReaderGuid, f_iReaderObj);
 
-                        f_bInvokeDll = f_iReaderObj.Scan(f_objScanParams);
-
-                        // The item handlers are attached only after Scan returns. Items the reader
-                        // raises from inside the Scan call itself do not reach these handlers.
+                        // The item handlers are attached before Scan, so items the reader raises
+                        // from inside the Scan call itself reach them too.
                         f_iReaderObj.eGetMail += new TORTEZA.Reader.MailFound(IReader_eGetMail);
                         f_iReaderObj.eventContactFound += new TORTEZA.Reader.Reader2.ContactFound(IReader_ContactFound);
                         f_iReaderObj.eventJournalFound += new TORTEZA.Reader.Reader2.JournalFound(IReader_JournalFound);
                         f_iReaderObj.eventNoteFound += new TORTEZA.Reader.Reader2.NoteFound(IReader_NoteFound);
                         f_iReaderObj.eventTaskFound += new TORTEZA.Reader.Reader2.TaskFound(IReader_TaskFound);
                         f_iReaderObj.eventCalendarFound += new TORTEZA.Reader.Reader2.CalendarFound(IReader_CalendarFound);
+
+                        f_bInvokeDll = f_iReaderObj.Scan(f_objScanParams);
 
                         // A false result from Scan makes the caller see an empty string instead of
                         // the GUID, though the reader stays in the table.
@@ -596,6 +596,9 @@ namespace TORTEZA.MailConvertor.Model
             catch (Exception ex)
             {
                 m_LogFileObj.LogError(CLASS_NAME, "initializeDll", ex);
+                // A reader that failed, Scan included, gives no GUID: the caller counts the file
+                // as not scanned.
+                f_strReaderGuid = string.Empty;
             }
             finally
             {

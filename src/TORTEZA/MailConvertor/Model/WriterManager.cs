@@ -433,7 +433,10 @@ namespace TORTEZA.MailConvertor.Model
                                         else
                                         {
                                             objExpItem.ErrorMsg   = "";
-                                            OnItemExportFailure(objExpItem);
+                                            if (OnItemExportFailure != null)
+                                            {
+                                                OnItemExportFailure(objExpItem);
+                                            }
                                         }
                                         break;
                                     }
