@@ -110,13 +110,14 @@ namespace Tests
         /// <summary>
         /// Output step to the end of the conversion: a reversed date range is refused, then two
         /// files convert to HTML into a new folder, with one row each, their counts, the reports,
-        /// and an error for the mail whose page cannot be written (its name is too long).
+        /// and an error for the mail whose page cannot be written (its name is too long), counted
+        /// in the row of its file, whose name holds a comma.
         /// </summary>
         [Fact]
         public void OutputStepConvertsIntoANewFolderAndReports()
         {
             string l_Source = Mbox.NewFolder();
-            string l_First = Mbox.Write(l_Source, "first.mbox", new[] { "Plan", new string('x', 300), "Budget" });
+            string l_First = Mbox.Write(l_Source, "first, old.mbox", new[] { "Plan", new string('x', 300), "Budget" });
             string l_Second = Mbox.Write(l_Source, "second.mbox", new[] { "Lunch", "Invoice" });
             string l_Destination = Mbox.NewFolder();
             using (UiHost l_Ui = new UiHost())
@@ -159,7 +160,7 @@ namespace Tests
                 DataGridView l_Progress = l_Ui.Get<DataGridView>("DGVProgress");
                 string[][] l_Rows = l_Ui.Do(() => l_Progress.Rows.Cast<DataGridViewRow>()
                     .Select(r => new[] { r.Cells[0].Value, r.Cells[2].Value, r.Cells[5].Value, r.Cells[8].Value, r.Cells[9].Value }.Select(v => v.ToString()).ToArray()).ToArray());
-                Assert.Equal(new[] { new[] { "first", "2", "2", "1", "Completed" }, new[] { "second", "2", "2", "0", "Completed" } }, l_Rows.OrderBy(r => r[0]).ToArray());
+                Assert.Equal(new[] { new[] { "first, old", "2", "2", "1", "Completed" }, new[] { "second", "2", "2", "0", "Completed" } }, l_Rows.OrderBy(r => r[0]).ToArray());
                 Assert.Equal(100, l_Ui.Do(() => l_Ui.Get<ProgressBar>("progressBar_Conversion").Value));
                 Assert.True(l_Ui.Do(() => l_Ui.Get<Button>("btnViewReport").Enabled));
                 // The Help menu, closed while the conversion ran, opens again.
@@ -167,10 +168,10 @@ namespace Tests
 
                 Assert.Equal(4, Directory.GetFiles(l_Output, "*.html", SearchOption.AllDirectories).Length);
                 string[] l_Report = File.ReadAllLines(Path.Combine(l_Output, "ReportFolder", "ConversionReport.csv"));
-                Assert.Equal(new[] { "first,0,0,0,2,0,0,2", "second,0,0,0,2,0,0,2" }, l_Report.Skip(1).OrderBy(l => l).ToArray());
+                Assert.Equal(new[] { "first_ old,0,0,0,2,0,0,2", "second,0,0,0,2,0,0,2" }, l_Report.Skip(1).OrderBy(l => l).ToArray());
                 string[] l_Errors = File.ReadAllLines(Path.Combine(l_Output, "ReportFolder", "ErrorReport.csv"));
                 Assert.Equal(2, l_Errors.Length);
-                Assert.StartsWith(l_First + ",first.mbox\\first," + new string('x', 300) + ",", l_Errors[1]);
+                Assert.StartsWith(l_First.Replace(",", "_") + ",first_ old.mbox\\first_ old," + new string('x', 300) + ",", l_Errors[1]);
             }
         }
 

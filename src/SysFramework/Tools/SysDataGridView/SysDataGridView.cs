@@ -58,6 +58,8 @@ namespace SysFramework.Tools.SysDataGridView
             try
             {
             m_dtCacheSource = p_objDataTable;
+                    // Without virtual mode the grid raises no CellValueNeeded.
+                    this.VirtualMode = true;
                     UpdateSysGridView();
             }
             catch

@@ -164,9 +164,11 @@ namespace TORTEZA.MailConvertor.View
 
                 if (progressBar_Conversion.InvokeRequired)
                 {
-                    // The bar moves and the row status changes only when this callback arrives on
-                    // a non-UI thread.
                     progressBar_Conversion.Invoke(new ProgressUpdation(updateProgress), l_intPercentage, p_FileName, p_Status);
+                }
+                else
+                {
+                    updateProgress(l_intPercentage, p_FileName, p_Status);
                 }
 
                 // Createing the ReportFile.
@@ -220,7 +222,8 @@ namespace TORTEZA.MailConvertor.View
 
                 StreamWriter l_Sw1 = new StreamWriter(filePath, true);
                 // Commas are replaced with underscores so each error line stays exactly four CSV
-                // fields. Example: "a,b" is written as "a_b".
+                // fields. Example: "a,b" is written as "a_b". The grid row is found by the path
+                // as it is, in p_obj.File.
                 l_File = l_File.Replace(",", "_");
                 l_FolderName = l_FolderName.Replace(",", "_");
                 l_Subject = l_Subject.Replace(",", "_");
@@ -231,13 +234,13 @@ namespace TORTEZA.MailConvertor.View
 
                 if (DGVProgress.InvokeRequired)
                 {
-                    // The value passed here is the path after comma replacement. It is compared
-                    // with column 10 to find the row whose error count goes up.
-                    DGVProgress.Invoke(new UpdateDGVErrorCnt(updateErrorStatus), l_File);
+                    // The source path is compared with column 10 to find the row whose error
+                    // count goes up.
+                    DGVProgress.Invoke(new UpdateDGVErrorCnt(updateErrorStatus), p_obj.File);
                 }
                 else
                 {
-                    updateErrorStatus(l_File);
+                    updateErrorStatus(p_obj.File);
                 }
             }
             catch (Exception ex)
@@ -294,7 +297,8 @@ namespace TORTEZA.MailConvertor.View
             {
                 // The CSV column order differs from the grid column order. Grid indices
                 // 0,1,3,4,5,6,7 come first, then 2 (the total), matching the header line above.
-                l_Sw.WriteLine(DGVProgress[0, i].Value.ToString() + "," + DGVProgress[1, i].Value.ToString() + "," + DGVProgress[3, i].Value.ToString() + "," + DGVProgress[4, i].Value.ToString() + "," + DGVProgress[5, i].Value.ToString() + "," + DGVProgress[6, i].Value.ToString() + "," + DGVProgress[7, i].Value.ToString() + "," + DGVProgress[2, i].Value.ToString());
+                // Commas in the mailbox name become underscores, as in the error report.
+                l_Sw.WriteLine(DGVProgress[0, i].Value.ToString().Replace(",", "_") + "," + DGVProgress[1, i].Value.ToString() + "," + DGVProgress[3, i].Value.ToString() + "," + DGVProgress[4, i].Value.ToString() + "," + DGVProgress[5, i].Value.ToString() + "," + DGVProgress[6, i].Value.ToString() + "," + DGVProgress[7, i].Value.ToString() + "," + DGVProgress[2, i].Value.ToString());
             }
             l_Sw.Flush();
             l_Sw.Close();
@@ -332,10 +336,11 @@ namespace TORTEZA.MailConvertor.View
                     {
                         DisableProgressBar(p_ISCompletd);
                     }
-                    // Cancel is disabled, and the completion alert shown, only when this callback
-                    // arrives off the UI thread.
+                    // Cancel is disabled, and the completion alert shown, on the UI thread.
                     if (btnCancel.InvokeRequired)
                         btnCancel.Invoke(new EnableDisable(enabledisableUI), false);
+                    else
+                        enabledisableUI(false);
 
                     // The help menu is re-enabled only after a completed run, and only if a
                     // subscriber is attached.
@@ -353,6 +358,10 @@ namespace TORTEZA.MailConvertor.View
                     {
                         progressBar_Conversion.Invoke(new DisableProgress(DisableProgressBar), p_ISCompletd);
                     }
+                    else
+                    {
+                        DisableProgressBar(p_ISCompletd);
+                    }
                 }
             }
             catch (Exception ex)
@@ -367,8 +376,7 @@ namespace TORTEZA.MailConvertor.View
         }
 
         /// <summary>
-        /// Relabels only the first row whose status is still "Pending" as "Not Migrated". The loop
-        /// stops after that row.
+        /// Relabels every row whose status is still "Pending" as "Not Migrated".
         /// </summary>
         private void NotMigrated()
         {
@@ -381,7 +389,6 @@ namespace TORTEZA.MailConvertor.View
                     if (DGVProgress[9, i].Value.ToString() == "Pending")
                     {
                         DGVProgress[9, i].Value = "Not Migrated";
-                        break;
                     }
                 }
             }
