@@ -1271,14 +1271,18 @@ namespace TORTEZA.MailConvertor.Presenter
                                 objResetEvent = (ManualResetEvent)objReaderQueue[1];
 
                                 // isHtml is used here as the "queue was full" latch for the resume
-                                // logic below, not as an HTML setting.
-                                if (objMailQueue.Count >= 20)
+                                // logic below, not as an HTML setting. A reset event also latches
+                                // it: the reader may have filled the queue and paused between this
+                                // thread's count and its dequeue, and then the count seen here
+                                // never reaches 20.
+                                if (objMailQueue.Count >= 20 || !objResetEvent.WaitOne(0))
                                     isHtml = true;
 
                                 // The dequeue side releases the reader only after the queue has
-                                // reached 20 and then drained below 5. For example, at 20 items
-                                // isHtml latches to true, and the event is set once Count falls to
-                                // 4, so the reader is not woken for every single item removed.
+                                // reached 20, or the reader has paused, and then drained below 5.
+                                // For example, at 20 items isHtml latches to true, and the event is
+                                // set once Count falls to 4, so the reader is not woken for every
+                                // single item removed.
                                 if ((objMailQueue.Count < 5) && (isHtml == true))
                                 {
                                     objResetEvent.Set();
