@@ -1,7 +1,6 @@
 using System.Collections;
 namespace BeldeTor.Model
 {
-    using System.Runtime.CompilerServices;
     internal class MailData
     {
         /// <summary>
@@ -14,9 +13,7 @@ namespace BeldeTor.Model
         /// </summary>
         public Hashtable FoldrerList
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get { return f_FolderList; }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set { f_FolderList = value; }
         }
     }

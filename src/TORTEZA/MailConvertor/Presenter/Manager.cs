@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Configuration;
 using System.IO;
-using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
@@ -138,7 +137,6 @@ namespace TORTEZA.MailConvertor.Presenter
         /// Description: Invoked by ReaderManager for each found folder in source reader
         /// </summary>
         /// <param name="p_Folder"></param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void ReaderManager_onFolderFound(Folder p_Folder)
         {
             
@@ -186,7 +184,6 @@ namespace TORTEZA.MailConvertor.Presenter
         /// Description: Invoked by ReaderManager for each found mailbox  in source reader
         /// </summary>
         /// <param name="p_MailBoxData"></param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void ReaderManager_onMailBoxFound(MailBox p_MailBoxData)
         {
             
@@ -228,7 +225,6 @@ namespace TORTEZA.MailConvertor.Presenter
         /// Description: Invoked by ReaderManager when percentage is changed
         /// </summary>
         /// <param name="p_per">(int) percentage value</param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void ReaderManagerObj_ongetPercentage(int p_per)
         {
             try
@@ -247,7 +243,6 @@ namespace TORTEZA.MailConvertor.Presenter
         /// Description: Invoked by ReaderManager for providing item which has found in source reader
         /// </summary>
         /// <param name="p_MessagingItemObj">(GenericMessageItem) </param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void ReaderManager_OnItemFound(GenericMessageItem p_MessagingItemObj)
         {
             bool isValid = true;
@@ -289,7 +284,6 @@ namespace TORTEZA.MailConvertor.Presenter
         /// Description: Invoked by ReaderManager for each found folder when scanning is going on
         /// </summary>
         /// <param name="p_Obj"></param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void ReaderManager_OnFolderCompletion(object p_Obj)
         {
             try
@@ -320,7 +314,6 @@ namespace TORTEZA.MailConvertor.Presenter
         /// Description: Invoked by WriterManager for each item whose export failed
         /// </summary>
         /// <param name="p_ItemObj"></param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void WriterManagerObj_OnItemExportFailure(ExportedItem p_ItemObj)
         {
             // When no handler is subscribed, nothing is reported and the temporary EML file is
@@ -347,7 +340,6 @@ namespace TORTEZA.MailConvertor.Presenter
         /// Description: Invoked by WriterManager for each exported item
         /// </summary>
         /// <param name="p_ItemObj"></param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void WriterManagerObj_OnItemExported(ExportedItem p_ItemObj)
         {
             // As with failures, the EML file at EmlPath is removed only after OnExportItem has
@@ -373,7 +365,6 @@ namespace TORTEZA.MailConvertor.Presenter
         
         /// <param name="p_FileName"></param>
         /// <param name="p_ReaderId"></param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void ReaderManager_OnFileReading(string p_FileName, string p_ReaderId)
         {
             try
@@ -400,7 +391,6 @@ namespace TORTEZA.MailConvertor.Presenter
           /// <summary>
         /// Description: To Stop Scan Process
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal void StopScanning()
         {
             try
@@ -418,7 +408,6 @@ namespace TORTEZA.MailConvertor.Presenter
         /// </summary>
         /// <param name="p_MessagingItemObj"></param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private bool validatingMsgItem(GenericMessageItem p_MessagingItemObj)
         {
             try
@@ -466,7 +455,6 @@ namespace TORTEZA.MailConvertor.Presenter
         /// </summary>
         /// <param name="p_MessagingItemObj"></param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private bool ValidatingTask(GenericMessageItem p_MessagingItemObj)
         {
             try
@@ -496,7 +484,6 @@ namespace TORTEZA.MailConvertor.Presenter
         /// </summary>
         /// <param name="p_MessagingItemObj"></param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private bool ValidatingAppoinment(GenericMessageItem p_MessagingItemObj)
         {
             try
@@ -528,7 +515,6 @@ namespace TORTEZA.MailConvertor.Presenter
         /// </summary>
         /// <param name="p_SrcFiles"></param>
         /// <param name="p_DllPath"></param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal void ReadFiles(ArrayList p_SrcFiles, string p_DllPath, bool p_IsQuickScan,string p_DestPath ,string p_SrcType,string p_Factory)
         {
             try
@@ -586,7 +572,6 @@ namespace TORTEZA.MailConvertor.Presenter
         /// Description: Starting Actual Scanning of given source file and also registering queue for current scan file.
         /// </summary>
         /// <param name="p_ThreadObject"></param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void BeginScan(object p_ThreadObject)
         {
             ThreadData objThreadData = null;
@@ -668,7 +653,6 @@ namespace TORTEZA.MailConvertor.Presenter
 
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal string GetFilePath(string p_ReaderID)
         {
             string strPath = string.Empty;
@@ -687,7 +671,6 @@ namespace TORTEZA.MailConvertor.Presenter
         /// <summary>
         /// Description: TO do Actual conversion i.e. Creating folder in destination file.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal void MigrateFolders(Hashtable p_SelectedFile)
         {
             long l_Size;
@@ -847,12 +830,10 @@ namespace TORTEZA.MailConvertor.Presenter
         }
 
         /// <param name="p_FileList"></param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void Conversion(ArrayList p_FileList)
         {
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private Hashtable AddFoldersToHashTable(ArrayList p_FolderList)
         {
             int ik = 0;
@@ -897,7 +878,6 @@ namespace TORTEZA.MailConvertor.Presenter
             return objFolderHT;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void AddFolders(object p_ThreadData)
         {
             string strFolderName = string.Empty;
@@ -970,7 +950,6 @@ namespace TORTEZA.MailConvertor.Presenter
         }
 
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private GetParams getParamsObject()
         {
             GetParams objGetparam = null;
@@ -1009,7 +988,6 @@ namespace TORTEZA.MailConvertor.Presenter
             return objGetparam;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal void Next(Views p_UserCntrl, ArrayList p_SrcFiles, string p_DllPath)
         {
             try
@@ -1026,7 +1004,6 @@ namespace TORTEZA.MailConvertor.Presenter
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal void Previous(Views p_UserCntrl)
         {
             try
@@ -1047,7 +1024,6 @@ namespace TORTEZA.MailConvertor.Presenter
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void registerReaderEvents()
         {
             try
@@ -1071,7 +1047,6 @@ namespace TORTEZA.MailConvertor.Presenter
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void registerWriterEvents()
         {
             try
@@ -1091,7 +1066,6 @@ namespace TORTEZA.MailConvertor.Presenter
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void startDequeueThread(string p_FolderID, string p_ReaderID, string p_WriterID)
         {
             try
@@ -1108,7 +1082,6 @@ namespace TORTEZA.MailConvertor.Presenter
 
         }
         
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal void RegisterViewDTO(ViewDTO p_objViewDTO)
         {
             try
@@ -1119,7 +1092,6 @@ namespace TORTEZA.MailConvertor.Presenter
             {}
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void enqueMail(GenericMessageItem p_obj)
         {
             Queue objMailItemQueue = null;
@@ -1183,7 +1155,6 @@ namespace TORTEZA.MailConvertor.Presenter
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private object[] GetQueue(string f_strReaderID)
         {
             
@@ -1207,7 +1178,6 @@ namespace TORTEZA.MailConvertor.Presenter
             return null;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void dequeueMailThread(object p_DequeueThObj)
         {
             string strPath = string.Empty;
@@ -1420,7 +1390,6 @@ namespace TORTEZA.MailConvertor.Presenter
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private bool DequeueItem(ref object p_DequedObj, string p_WriterID, Hashtable p_FolderListHT, string p_SrcExtension, string p_File)
         {
 
@@ -1466,7 +1435,6 @@ namespace TORTEZA.MailConvertor.Presenter
         }
 
         
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private MailDisplayItems.FolderID getFolderID(object p_DequedObj)
         {
             MailDisplayItems.FolderID objFolderID = null;
@@ -1514,7 +1482,6 @@ namespace TORTEZA.MailConvertor.Presenter
             return objFolderID;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void AddItem(object p_obj, MailDisplayItems.Folder p_FolderObj, string p_WriterID, string p_SrcExtension, string p_File)
         {
             string destinationPath = string.Empty;

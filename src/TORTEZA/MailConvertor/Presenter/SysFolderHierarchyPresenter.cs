@@ -5,7 +5,6 @@ using System;
 using System.Collections;
 using System.Data;
 using System.IO;
-using System.Runtime.CompilerServices;
 using System.Threading;
 using System.Windows.Forms;
 
@@ -44,7 +43,6 @@ namespace TORTEZA.MailConvertor.Presenter
         /// <summary>
         /// FolderHierarchy Constructor
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal SysFolderHierarchyPresenter(Navigator p_NavigatorObj, ViewDTO p_ViewDTOObj)
         {
             m_LogFileObj = new ExceptionLogger(CLASS_NAME);
@@ -71,7 +69,6 @@ namespace TORTEZA.MailConvertor.Presenter
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void ManagerObj_OnEnableControls()
         {
             try
@@ -89,7 +86,6 @@ namespace TORTEZA.MailConvertor.Presenter
         /// function to add File nodes during file scanning
         /// Manager calls this function to add filenodes into tree control
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void Manager_OnFileNodeAdded(string p_File, string p_ReaderId)
         {
             try
@@ -118,7 +114,6 @@ namespace TORTEZA.MailConvertor.Presenter
         /// <summary>
         /// function to update the progress of file scanning
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void Manager_OnProgress()
         {
             try
@@ -154,7 +149,6 @@ namespace TORTEZA.MailConvertor.Presenter
         /// function to add Folder Tree nodes 
         /// Manager calls this function to add Folder Tree nodes into tree control
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void Manager_addFolderNodes(NodeDetails p_FolderDetails)
         {
             try
@@ -195,7 +189,6 @@ namespace TORTEZA.MailConvertor.Presenter
         /// function to add Mailbox nodes
         /// Manager calls this function to add MailBox nodes into tree control
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void Manager_addMailBoxNodes(NodeDetails p_MailBoxDetails)
         {
             try
@@ -233,7 +226,6 @@ namespace TORTEZA.MailConvertor.Presenter
         /// <summary>
         /// function to check the mailbox nodes and all child nodes
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal void CheckNodes(TreeNode p_SelectedNode, bool p_IsCheck)
         {
             try
@@ -257,7 +249,6 @@ namespace TORTEZA.MailConvertor.Presenter
         /// <summary>
         /// function to validate the checked nodes based on the configured values by user
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal void Next(TreeNode p_RootNode)
         {
             ArrayList FolderList = null;
@@ -328,7 +319,6 @@ namespace TORTEZA.MailConvertor.Presenter
         /// <summary>
         /// function to call previous View(i.e SourceFileSelection view)
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal void Previous()
         {
             try
@@ -346,7 +336,6 @@ namespace TORTEZA.MailConvertor.Presenter
         /// <summary>
         /// function to call Cancel button function
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal void Cancel()
         {
             try
@@ -370,7 +359,6 @@ namespace TORTEZA.MailConvertor.Presenter
         /// <summary>
         /// function to update the Tree nodes while folder scanning
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal void UpdatingTreeView()
         {
             try
@@ -389,7 +377,6 @@ namespace TORTEZA.MailConvertor.Presenter
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal string LoadStringsFromResources(string p_Key)
         {
             ClassResourceManager ResManager = null;
@@ -415,7 +402,6 @@ namespace TORTEZA.MailConvertor.Presenter
         /// <summary>
         /// function to get list of checked node tags
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private ArrayList getFolderList(TreeNode p_Node, ArrayList p_NodeList)
         {
             try
@@ -456,7 +442,6 @@ namespace TORTEZA.MailConvertor.Presenter
         /// <summary>
         /// function to update the Tree nodes while folder scanning
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void treeViewUpdation()
         {
             try
@@ -495,7 +480,6 @@ namespace TORTEZA.MailConvertor.Presenter
         /// <summary>
         /// function to get image index for the tree node
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private int getImageIndex(NodeDetails p_objFolder, bool p_folderIndexed)
         {
             // 8 is the default image index and is kept if the cast or switch throws.

@@ -12,8 +12,6 @@ using System.Windows.Forms;
 using System.Xml;
 using TORTEZA.MailConvertor;
 
-using System.Runtime.CompilerServices;
-
 namespace TORTEZA.MailConvertor.Presenter
 {
     using Reader = TORTEZA.MailConvertor.Common.Reader;
@@ -46,7 +44,6 @@ namespace TORTEZA.MailConvertor.Presenter
         /// </summary>
         /// <param name="p_NavigatorObj" type="object">Object of navigator</param>
         /// <param name="p_ViewDTOObj" type="ViewDTO">Object of ViewDTO class</param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal SysSrcFileSelectionPresenter(Navigator p_NavigatorObj, ViewDTO p_ViewDTOObj)
         {
             // Fields are reset before assignment; the manager is taken from the DTO, so a null
@@ -66,7 +63,6 @@ namespace TORTEZA.MailConvertor.Presenter
         /// </summary>
         /// <param name="p_SelectedRowCollection">include collection of selected Datagridview row</param>
         /// <param name="p_SrcPath">selected folder path / File path</param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal void Next(DataGridViewSelectedRowCollection p_SelectedRowCollection, string p_SrcPath)
         {
             
@@ -142,7 +138,6 @@ namespace TORTEZA.MailConvertor.Presenter
         /// <summary>
         /// Cancels ths activity and navigates to intro view
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal void Cancel()
         {
             try
@@ -160,7 +155,6 @@ namespace TORTEZA.MailConvertor.Presenter
         /// </summary>
         /// <param name="p_DllName">Dll Name of the perticular Reader</param>
         /// <returns>Description of Reader COntrol</returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal string GetDescriptionString(string p_DllName)
         {
             // Same literal-on-the-left filter as in Next; an unknown name yields an empty string
@@ -175,7 +169,6 @@ namespace TORTEZA.MailConvertor.Presenter
         /// returns pst file in use
         /// </summary>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal string GetProfilesForOutlook()
         {
             // Call to get the default profile
@@ -251,7 +244,6 @@ namespace TORTEZA.MailConvertor.Presenter
         /// </summary>
         /// <param name="p_Key">Key Value of Message.</param>
         /// <returns>returns message</returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal string LoadStringsFromResources(string p_Key)
         {
             ClassResourceManager cls = null;
@@ -278,7 +270,6 @@ namespace TORTEZA.MailConvertor.Presenter
         /// </summary>
         /// <param name="PSTGuid">Path where pst is there in system</param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private object getPSTlocation(object PSTGuid)
         {
             object strPSTLocation = null;
@@ -329,7 +320,6 @@ namespace TORTEZA.MailConvertor.Presenter
         /// </summary>
         /// <param name="PSTGuid">represents pst file</param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private object isAPST(object PSTGuid)
         {
             object valuetorerturn = false;
@@ -374,7 +364,6 @@ namespace TORTEZA.MailConvertor.Presenter
         /// </summary>
         /// <param name="PSTGuid">pst file</param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string getPSTFileName(object PSTGuid)
         {
             string PSTFileName = "";
@@ -411,7 +400,6 @@ namespace TORTEZA.MailConvertor.Presenter
         /// <summary>
         /// loads the DataGridView CONTROL with list of available readers
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal void GetAvailSrcToDisplayInGrid()
         {
             try
@@ -440,7 +428,6 @@ namespace TORTEZA.MailConvertor.Presenter
         /// <summary>
         /// Sets the available readers in the data grid view control of the view
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private DataTable loadDataGridViewData()
         {
             DataSet m_DataSet = null;
@@ -488,7 +475,6 @@ namespace TORTEZA.MailConvertor.Presenter
         /// <param name="f_DataTableObj">Object of Datatable That contains result for parsing specific file</param>
         /// <param name="f_DataTableSorted">Object Of Datatable being sorted</param>
         /// <returns>Object of sorted Datatable</returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private DataTable sortDataTable(DataTable f_DataTableObj, DataTable f_DataTableSorted)
         {
             try
@@ -518,7 +504,6 @@ namespace TORTEZA.MailConvertor.Presenter
         /// Gets a status if outlook is installed or not
         /// </summary>
         /// <returns>true if the Outlook is present, else false</returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal bool IsOutlookInstalled()
         {
             return Util.IsOutlookInstalled();
@@ -529,7 +514,6 @@ namespace TORTEZA.MailConvertor.Presenter
         /// </summary>
         /// <param name="p_IsChanged"> it retunsr true if it is changed else it returns false</param>
         /// <returns>Retunrs true or false depending on radio button selection</returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal bool OptionChanged(bool p_IsChanged)
         {
             try
@@ -561,7 +545,6 @@ namespace TORTEZA.MailConvertor.Presenter
         /// <param name="p_Path">Previous file Path</param>
         /// <param name="p_SrcTypeSelected">Selected Datagridview</param>
         /// <returns>returns selected path By file / folder</returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal string GetSelectedPath(string p_Path,string p_SrcTypeSelected)
         {
             string SelectedPath = string.Empty;
@@ -631,7 +614,6 @@ namespace TORTEZA.MailConvertor.Presenter
         /// <param name="p_Path">selected path</param>
         /// <param name="p_Extension">Extension which</param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private ArrayList getFileList(string p_Path, string p_Extension, string p_SrcName)
         {
             ArrayList m_FileList = null;
@@ -678,7 +660,6 @@ namespace TORTEZA.MailConvertor.Presenter
             }
             return m_FileList;
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal ArrayList GetAvailableSrcTypes()
         {
             ArrayList m_AvailableReadersList = null;
