@@ -761,7 +761,7 @@ namespace TORTEZA.MailConvertor.Model
             {
                     strPath = removeInvalidCharsFromFilePath(p_PathToCreate);
                     strPath = p_DestinationPath + Path.DirectorySeparatorChar + strPath;
-                    if (strPath.Length > 242)
+                    if (strPath.Length > MessageClass.PathLimit)
                     {
                         //Path length is bigger than that allowed that is 260
                         strPath = p_DestinationPath + Path.DirectorySeparatorChar + "CDTPL";
@@ -968,7 +968,7 @@ namespace TORTEZA.MailConvertor.Model
                         strDestionationPath = p_ItemDestionationPath + Path.DirectorySeparatorChar + p_EmlFileName;
                         // Here the length test is on the path without ".eml". Over 242 characters,
                         // the file goes to the shared "CDTPL" folder instead.
-                        if (strDestionationPath.Length > 242)
+                        if (strDestionationPath.Length > MessageClass.PathLimit)
                         {
                             string DestinationPathShort = p_DestinationPath + Path.DirectorySeparatorChar + "CDTPL";
                             if (!Directory.Exists(DestinationPathShort))
@@ -992,9 +992,9 @@ namespace TORTEZA.MailConvertor.Model
                             // no numeric suffix and no extension, so ".eml" is added below. For
                             // example, a 250-character path loses 9 characters before reaching
                             // 241.
-                            if (strDestionationPath.Length > 242)
+                            if (strDestionationPath.Length > MessageClass.PathLimit)
                             {
-                                while (strDestionationPath.Length >= 242)
+                                while (strDestionationPath.Length >= MessageClass.PathLimit)
                                 {
                                     if (iLength == 1)
                                     {

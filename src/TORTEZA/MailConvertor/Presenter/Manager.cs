@@ -1108,7 +1108,7 @@ namespace TORTEZA.MailConvertor.Presenter
                 // Back-pressure on the reader thread: once 20 or more items are waiting for this
                 // reader, the event is reset and this call blocks until dequeueMailThread sets it
                 // again after the queue drains below 5.
-                if (objMailItemQueue.Count >= 20)
+                if (objMailItemQueue.Count >= MessageClass.MaxEnqueue)
                 {
                     // Pause
                     objResetEvent.Reset();
@@ -1124,7 +1124,7 @@ namespace TORTEZA.MailConvertor.Presenter
                     }
                     // Counted again after the Reset: dequeueMailThread may have drained the queue
                     // and set the event in between, and then it does not set it again.
-                    if (objMailItemQueue.Count >= 20)
+                    if (objMailItemQueue.Count >= MessageClass.MaxEnqueue)
                         objResetEvent.WaitOne();
                     
                 }
@@ -1245,7 +1245,7 @@ namespace TORTEZA.MailConvertor.Presenter
                                 // it: the reader may have filled the queue and paused between this
                                 // thread's count and its dequeue, and then the count seen here
                                 // never reaches 20.
-                                if (objMailQueue.Count >= 20 || !objResetEvent.WaitOne(0))
+                                if (objMailQueue.Count >= MessageClass.MaxEnqueue || !objResetEvent.WaitOne(0))
                                     isHtml = true;
 
                                 // The dequeue side releases the reader only after the queue has
@@ -1253,7 +1253,7 @@ namespace TORTEZA.MailConvertor.Presenter
                                 // For example, at 20 items isHtml latches to true, and the event is
                                 // set once Count falls to 4, so the reader is not woken for every
                                 // single item removed.
-                                if ((objMailQueue.Count < 5) && (isHtml == true))
+                                if ((objMailQueue.Count < MessageClass.MinEnqueue) && (isHtml == true))
                                 {
                                     objResetEvent.Set();
                                     isHtml = false;
