@@ -350,7 +350,7 @@ namespace TORTEZA.MailConvertor.Model
         /// <param name="p_FilePath">File to open</param>
         internal string InvokeReader(string p_FilePath, string p_DllPath, bool p_IsQuickScan, string p_DestPath, string p_SrcType, string p_FactoryClass)
         {
-            string f_strChkSum = "";
+            string f_strReaderGuid = "";
             string f_dLLPATH = string.Empty;
             string f_FileName = string.Empty;
             string f_DestPath = string.Empty;
@@ -379,7 +379,7 @@ namespace TORTEZA.MailConvertor.Model
 
                 // Returns the reader GUID string on success. It returns an empty string when
                 // loading throws or when Scan reports false.
-                f_strChkSum = initializeDll(f_dLLPATH, f_objParams, f_FileName, p_IsQuickScan, p_SrcType, p_FactoryClass);
+                f_strReaderGuid = initializeDll(f_dLLPATH, f_objParams, f_FileName, p_IsQuickScan, p_SrcType, p_FactoryClass);
             }
             catch (Exception ex)
             {
@@ -396,7 +396,7 @@ namespace TORTEZA.MailConvertor.Model
                 p_DestPath = null;
             }
 
-            return f_strChkSum;
+            return f_strReaderGuid;
         }//End: InvokeReader()
         #endregion
 

@@ -523,7 +523,7 @@ namespace TORTEZA.MailConvertor.Presenter
                 m_Events = new ManualResetEvent(p_SrcFiles.Count == 0);
                 // The number of files still being scanned. Each BeginScan decrements it in its
                 // finally block, and the last one to finish sets m_Events.
-                m_isNumBusy = p_SrcFiles.Count;
+                m_NumBusy = p_SrcFiles.Count;
                 if (!Directory.Exists(p_DestPath))
                 {
                     Directory.CreateDirectory(p_DestPath);
@@ -581,7 +581,7 @@ namespace TORTEZA.MailConvertor.Presenter
             string strDestinationPath = string.Empty;
             // A reader thread enqueues and a dequeue thread dequeues: the queue is synchronized.
             Queue objMailItemQueue = Queue.Synchronized(new Queue());
-            string p_DestType = string.Empty;
+            string strSrcType = string.Empty;
             string factory = string.Empty;
             int p_TotalFilesCount = 0;
             ManualResetEvent objQueueResetEvent = new ManualResetEvent(false);
@@ -597,7 +597,7 @@ namespace TORTEZA.MailConvertor.Presenter
 
                 // An empty or null reader ID means the file could not be opened for scanning, and
                 // it is counted as corrupt.
-                string strReaderId = m_ReaderManagerObj.InvokeReader(strSrcPath, strDllPath, IsQuickScan, strDestinationPath, p_DestType, factory);
+                string strReaderId = m_ReaderManagerObj.InvokeReader(strSrcPath, strDllPath, IsQuickScan, strDestinationPath, strSrcType, factory);
                 if (!string.IsNullOrEmpty(strReaderId))
                 {
                     // Each reader gets its own item queue paired with a pause event, stored as
@@ -645,7 +645,7 @@ namespace TORTEZA.MailConvertor.Presenter
                 {
                     OnProgress();
                 }
-                if (Interlocked.Decrement(ref m_isNumBusy) == 0)
+                if (Interlocked.Decrement(ref m_NumBusy) == 0)
                 {
                     m_Events.Set();
                 }
@@ -688,7 +688,7 @@ namespace TORTEZA.MailConvertor.Presenter
             int increment = 1;
             // Resets the shared busy counter that ReadFiles also used. It is then set to the
             // number of selected files, and each dequeueMailThread decrements it.
-            m_isNumBusy = 0;
+            m_NumBusy = 0;
             // Set before the conversion starts. ReaderManager_OnFolderCompletion only does its
             // work once this flag is true.
             m_IsScanCompleted = true;
@@ -708,7 +708,7 @@ namespace TORTEZA.MailConvertor.Presenter
                    
                     m_Events = new ManualResetEvent(false);
                     
-                    m_isNumBusy = p_SelectedFile.Count;
+                    m_NumBusy = p_SelectedFile.Count;
                     m_TotalFileProcessing = p_SelectedFile.Count;
                     m_LogFileObj.LogError(CLASS_NAME, "MigrateFolders", "Conversion process started with Source:" + m_SourceExtension +" destionation:"+ m_Extension +" "+ DateTime.Now);
                     // OnCompletion(false) signals that conversion has begun. OnCompletion(true) is
@@ -792,7 +792,7 @@ namespace TORTEZA.MailConvertor.Presenter
                             {
                                 // No conversion thread runs for this file, so it leaves the busy
                                 // count here.
-                                Interlocked.Decrement(ref m_isNumBusy);
+                                Interlocked.Decrement(ref m_NumBusy);
                                 if (OnUpdateFileStatus != null)
                                 {
                                     OnUpdateFileStatus(objThData.FilePath, "Error");
@@ -1186,16 +1186,16 @@ namespace TORTEZA.MailConvertor.Presenter
             string nWriterID = string.Empty;
             string strFilePath = string.Empty;
             string strExt = string.Empty;
-            string strDestination_Type = "InProgress";
+            string strStatus = "InProgress";
             string strReaderID = string.Empty;
-            string file1 = string.Empty;
+            string strSrcFilePath = string.Empty;
             string factory = string.Empty;
             Hashtable objFolderListHT = null;
             object[] objReaderQueue = null;
             object objDequedObj = null;
             ManualResetEvent objResetEvent = null;
             Queue objMailQueue = null;
-            bool isHtml = false;
+            bool isQueueFull = false;
             bool pause = false;
             bool isHTML = true;
             long size = 0;
@@ -1213,8 +1213,8 @@ namespace TORTEZA.MailConvertor.Presenter
                 strExt = objConvData.Extension;
                 strReaderID = objConvData.ReaderID.ToString();
                 objFolderListHT = objConvData.FolderListHT;
-                string p_SrcType = objConvData.SourceExtension;
-                file1 = objConvData.FilePath;
+                string strSrcExtension = objConvData.SourceExtension;
+                strSrcFilePath = objConvData.FilePath;
                 factory = objConvData.FactoryClass;
 
                 nWriterID = m_WriterManagerObj.InitializeDll(nDllFilepath, strFilePath, size, isHTML, strExt,factory);
@@ -1240,23 +1240,22 @@ namespace TORTEZA.MailConvertor.Presenter
                                 objMailQueue = (Queue)objReaderQueue[0];
                                 objResetEvent = (ManualResetEvent)objReaderQueue[1];
 
-                                // isHtml is used here as the "queue was full" latch for the resume
-                                // logic below, not as an HTML setting. A reset event also latches
-                                // it: the reader may have filled the queue and paused between this
-                                // thread's count and its dequeue, and then the count seen here
-                                // never reaches 20.
+                                // The "queue was full" latch for the resume logic below. A reset
+                                // event also latches it: the reader may have filled the queue and
+                                // paused between this thread's count and its dequeue, and then the
+                                // count seen here never reaches 20.
                                 if (objMailQueue.Count >= MessageClass.MaxEnqueue || !objResetEvent.WaitOne(0))
-                                    isHtml = true;
+                                    isQueueFull = true;
 
                                 // The dequeue side releases the reader only after the queue has
                                 // reached 20, or the reader has paused, and then drained below 5.
-                                // For example, at 20 items isHtml latches to true, and the event is
-                                // set once Count falls to 4, so the reader is not woken for every
-                                // single item removed.
-                                if ((objMailQueue.Count < MessageClass.MinEnqueue) && (isHtml == true))
+                                // For example, at 20 items isQueueFull latches to true, and the
+                                // event is set once Count falls to 4, so the reader is not woken
+                                // for every single item removed.
+                                if ((objMailQueue.Count < MessageClass.MinEnqueue) && (isQueueFull == true))
                                 {
                                     objResetEvent.Set();
-                                    isHtml = false;
+                                    isQueueFull = false;
                                 }
                                 if (objMailQueue.Count > 0)
                                 {
@@ -1282,7 +1281,7 @@ namespace TORTEZA.MailConvertor.Presenter
                                             objDequedObj = objMailQueue.Dequeue();
                                             if (objDequedObj != null)
                                             {
-                                                DequeueItem(ref objDequedObj, nWriterID, objFolderListHT, p_SrcType, strFileName);
+                                                DequeueItem(ref objDequedObj, nWriterID, objFolderListHT, strSrcExtension, strFileName);
                                             }
                                         }
                                         else
@@ -1340,7 +1339,7 @@ namespace TORTEZA.MailConvertor.Presenter
                                     objDequedObj = objMailQueue.Dequeue();
                                     if (objDequedObj != null)
                                     {
-                                        DequeueItem(ref objDequedObj, nWriterID, objFolderListHT, p_SrcType, strFileName);
+                                        DequeueItem(ref objDequedObj, nWriterID, objFolderListHT, strSrcExtension, strFileName);
                                     }
                                 }
                                 else
@@ -1369,13 +1368,13 @@ namespace TORTEZA.MailConvertor.Presenter
                 // Each conversion thread decrements the counter exactly once, in this finally
                 // block. filesProcessed = total minus the still-busy count, so with 3 files and 1
                 // still running the report reads 2 of 3.
-                Interlocked.Decrement(ref m_isNumBusy);
+                Interlocked.Decrement(ref m_NumBusy);
                 if (OnFileConversionCompletion!=null)
                 {
-                    strDestination_Type = "Completed";
+                    strStatus = "Completed";
 
-                    int filesProcessed = m_TotalFileProcessing - m_isNumBusy;
-                    OnFileConversionCompletion(filesProcessed, m_TotalFileProcessing,file1, strDestination_Type);
+                    int filesProcessed = m_TotalFileProcessing - m_NumBusy;
+                    OnFileConversionCompletion(filesProcessed, m_TotalFileProcessing,strSrcFilePath, strStatus);
                      
                 }
                 objFolderListHT = null;
@@ -1574,7 +1573,7 @@ namespace TORTEZA.MailConvertor.Presenter
         /// MigrateFolders and ReadFiles each replace it with a fresh instance.
         /// </summary>
         private ManualResetEvent m_Events = null;
-        private Int32 m_isNumBusy = 0;
+        private Int32 m_NumBusy = 0;
         private int m_TotalFileProcessing = 0;        
     }
 }
