@@ -508,8 +508,8 @@ namespace TORTEZA.MailConvertor.Model
                 switch (enumWriterType)
                 {
                     case WriterDllTypes.IWriter:
-                        IWriter objPstWriter = (IWriter)getWriterObjFromHashTable(p_WriterID);
-                        objPstWriter.Release();
+                        IWriter objWriter = (IWriter)getWriterObjFromHashTable(p_WriterID);
+                        objWriter.Release();
                         break;
                     default:
                         break;

@@ -160,12 +160,12 @@ namespace TORTEZA.MailConvertor.Presenter
                 }
                 XmlDocument l_document = new XmlDocument();
                 l_document.Load(Writer.XML_File_PATH);
-                XmlNodeList l_Writers = l_document.GetElementsByTagName(Writer.CATEGORY_TAG_NAME);
-                if (l_Writers != null && l_Writers.Count > 0)
+                XmlNodeList l_Categories = l_document.GetElementsByTagName(Writer.CATEGORY_TAG_NAME);
+                if (l_Categories != null && l_Categories.Count > 0)
                 {
-                    if (l_Writers[0].Attributes[Writer.CATEGORY_ATTR_NAME] != null)
+                    if (l_Categories[0].Attributes[Writer.CATEGORY_ATTR_NAME] != null)
                     {
-                        m_CategoryName = l_Writers[0].Attributes[Writer.CATEGORY_ATTR_NAME].Value;
+                        m_CategoryName = l_Categories[0].Attributes[Writer.CATEGORY_ATTR_NAME].Value;
                         XmlNodeList l_lstDestinations = l_document.GetElementsByTagName(Writer.TAG_NAME);
                         if (l_lstDestinations != null && l_lstDestinations.Count > 0)
                         {

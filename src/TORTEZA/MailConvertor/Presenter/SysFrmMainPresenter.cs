@@ -161,13 +161,13 @@ namespace TORTEZA.MailConvertor.Presenter
         {
             try
             {
-                // When dllName is already a full path, Path.Combine returns it unchanged, so p is
-                // the Lotus Notes copy and not a file in the startup folder.
-                string p = Path.Combine(Application.StartupPath, dllName);
+                // When dllName is already a full path, Path.Combine returns it unchanged, so
+                // strDllPath is the Lotus Notes copy and not a file in the startup folder.
+                string strDllPath = Path.Combine(Application.StartupPath, dllName);
                 m_objLogFile.LogInformation("Dll Name::" + dllName.ToString());
                 // /s suppresses regsvr32's message boxes. The quotes keep paths that contain
                 // spaces whole.
-                string strcmdLineRegisterDLL = "/s \"" + p + "\"";
+                string strcmdLineRegisterDLL = "/s \"" + strDllPath + "\"";
 
 
                 System.Diagnostics.Process pr = new System.Diagnostics.Process();

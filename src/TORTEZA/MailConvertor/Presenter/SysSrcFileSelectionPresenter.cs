@@ -404,15 +404,14 @@ namespace TORTEZA.MailConvertor.Presenter
         {
             try
             {
-                // This local shadows the field; the field is assigned inside loadDataGridViewData,
-                // not here.
-                DataTable m_DT = loadDataGridViewData();
-                if (m_DT != null)
+                // The field m_DT is assigned inside loadDataGridViewData, not here.
+                DataTable l_DT = loadDataGridViewData();
+                if (l_DT != null)
                 {
                     // If no handler is attached the table is still loaded and cached, only not
                     // shown.
                     if(OnDGVUpdation != null)
-                        OnDGVUpdation(m_DT);
+                        OnDGVUpdation(l_DT);
                     else
                         m_LogFileObj.LogError(CLASS_NAME, "GetAvailSrcToDisplayInGrid", "OnDGVUpdation not registered");
                 }
