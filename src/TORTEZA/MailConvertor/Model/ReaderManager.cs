@@ -353,14 +353,12 @@ namespace TORTEZA.MailConvertor.Model
             string f_strReaderGuid = "";
             string f_dLLPATH = string.Empty;
             string f_FileName = string.Empty;
-            string f_DestPath = string.Empty;
             object[] f_objParams = new object[2];
             TORTEZA.MailExaminerCommon.CreateParam f_CreateParam = null;
             try
             {
                 f_dLLPATH = p_DllPath;
                 f_FileName = p_FilePath;
-                f_DestPath = p_DestPath;
                 // The scan kind doubles as the forwarding switch for item events: a quick scan
                 // forwards mails, contacts and other items as soon as the reader raises them. A
                 // full scan suppresses them until GetItems sets the flag to true.
@@ -392,7 +390,6 @@ namespace TORTEZA.MailConvertor.Model
                 p_DllPath = null;
                 f_FileName = null;
                 p_FilePath = null;
-                f_DestPath = null;
                 p_DestPath = null;
             }
 

@@ -113,11 +113,6 @@ namespace TORTEZA.MailConvertor.Model
         {
             ExportedItem objExportedItem = new ExportedItem();
             ItemInfo objItem;
-            string strFolderPath=string.Empty;
-            string strReaderId=string.Empty;
-            string strErrMsg=string.Empty;
-            string strSubject=string.Empty;
-            string strEmlPath=string.Empty;
             try
             {
 
@@ -191,7 +186,6 @@ namespace TORTEZA.MailConvertor.Model
             {
                 
 
-                string strDllPath = p_DllPath;
                 objParams = new CreateWriterParams();
                 objParams.p_strPath = p_DestPath;
                 objParams.objMode = TORTEZA.Writer.SysWriterCommon.Mode.Create;
@@ -327,10 +321,8 @@ namespace TORTEZA.MailConvertor.Model
             object objWriter = null;
             IWriter iWriterObj = null;
             string strFolderPath = string.Empty;
-            string strDestPath = string.Empty;
             string strDestFile = string.Empty;
             string strReaderId = string.Empty;
-            WriterDllTypes enumWriterType;
             Folder objValidFolder = new Folder();
             CreateParams objCreateParams = null;
             bool isitemadded = false;
@@ -953,11 +945,9 @@ namespace TORTEZA.MailConvertor.Model
             bool bResult = false;
             string strEmlFileName = string.Empty;          
             int i = 1;
-            int p_FileNameLength = 0;
             try
             {
 
-                p_FileNameLength = p_EmlFileName.Length;
                 if (File.Exists(p_EmlPath))
                 {
                     p_EmlFileName = removeInvalidCharsFromFileName(p_EmlFileName);
@@ -1094,13 +1084,11 @@ namespace TORTEZA.MailConvertor.Model
         /// </summary>
         private string removeInvalidCharsFromFilePath(string p_FilePath)
         {
-            string strFilePath = string.Empty;
             string strDriveLetter = string.Empty;
             string strFolderPath = string.Empty;
             char[] invalidPathChars = null;
             try
             {
-                strFilePath = p_FilePath;
                 int intSeparatorIndex = p_FilePath.IndexOf(Path.DirectorySeparatorChar, 0);
                 if (intSeparatorIndex < 0)
                 {

@@ -583,7 +583,6 @@ namespace TORTEZA.MailConvertor.Presenter
             Queue objMailItemQueue = Queue.Synchronized(new Queue());
             string strSrcType = string.Empty;
             string factory = string.Empty;
-            int p_TotalFilesCount = 0;
             ManualResetEvent objQueueResetEvent = new ManualResetEvent(false);
             try
             {
@@ -593,7 +592,6 @@ namespace TORTEZA.MailConvertor.Presenter
                 IsQuickScan = objThreadData.IsQuickScan;
                 strDestinationPath = objThreadData.strDestinationPath;
                 factory = objThreadData.FactoryClass;
-                p_TotalFilesCount = objThreadData.TotalFilesCount;
 
                 // An empty or null reader ID means the file could not be opened for scanning, and
                 // it is counted as corrupt.
@@ -677,14 +675,10 @@ namespace TORTEZA.MailConvertor.Presenter
             bool m_IsHTML = true;          
             string m_Destionation = string.Empty;
             string m_DllPath = string.Empty;
-            string m_File = string.Empty;
-            string m_ConventionType = string.Empty;
-            string m_DestinationType = string.Empty;
             string m_Extension = string.Empty;
             string m_SourceExtension = string.Empty;
             ArrayList m_SelectedFolderList = new ArrayList();
             ArrayList list = new ArrayList();
-            string m_ConvertedFileName = string.Empty;
             int increment = 1;
             // Resets the shared busy counter that ReadFiles also used. It is then set to the
             // number of selected files, and each dequeueMailThread decrements it.
@@ -817,8 +811,6 @@ namespace TORTEZA.MailConvertor.Presenter
                 p_SelectedFile = null;
                 m_DllPath = null;
                 m_Destionation = null;               
-                m_File = null;
-                m_DestinationType = null;
                 m_Extension = null;
                 m_SourceExtension = null;      
                 m_SelectedFolderList = null;
@@ -836,7 +828,6 @@ namespace TORTEZA.MailConvertor.Presenter
 
         private Hashtable AddFoldersToHashTable(ArrayList p_FolderList)
         {
-            int ik = 0;
             Hashtable objFolderHT = new Hashtable();
             try
             {
@@ -853,7 +844,6 @@ namespace TORTEZA.MailConvertor.Presenter
                         if (!objFolderHT.ContainsKey(strFolderID))
                         {
                             objFolderHT.Add(strFolderID, objFolderObj);
-                            ik++;
                         }
                     }
                     catch (Exception LoopEx)
@@ -880,12 +870,6 @@ namespace TORTEZA.MailConvertor.Presenter
 
         private void AddFolders(object p_ThreadData)
         {
-            string strFolderName = string.Empty;
-            string strFolderId = string.Empty;
-            string strFolderType = string.Empty;
-            string strMailItemType = string.Empty;
-            string dest_Type = string.Empty;
-            string type = string.Empty;
             string strReaderID = string.Empty;
             ArrayList m_SelFolderList = null;
             try
@@ -938,12 +922,6 @@ namespace TORTEZA.MailConvertor.Presenter
             finally
             {
                 p_ThreadData = null;
-                strFolderName = null;
-                strFolderId = null;
-                strFolderType = null;
-                strMailItemType = null;
-                dest_Type = null;
-                type = null;
                 strReaderID = null;
                 m_SelFolderList = null;
             }
@@ -1158,7 +1136,6 @@ namespace TORTEZA.MailConvertor.Presenter
         private object[] GetQueue(string f_strReaderID)
         {
             
-            Queue objMailItemQueue = null;
             object[] objReaderQueue = null;
             try
             {
@@ -1211,7 +1188,7 @@ namespace TORTEZA.MailConvertor.Presenter
                 strFilePath = strPath + Path.DirectorySeparatorChar + strFileName;
                 
                 strExt = objConvData.Extension;
-                strReaderID = objConvData.ReaderID.ToString();
+                strReaderID = objConvData.ReaderID;
                 objFolderListHT = objConvData.FolderListHT;
                 string strSrcExtension = objConvData.SourceExtension;
                 strSrcFilePath = objConvData.FilePath;
