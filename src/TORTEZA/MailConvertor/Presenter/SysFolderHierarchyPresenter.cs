@@ -128,7 +128,7 @@ namespace TORTEZA.MailConvertor.Presenter
                     // Float division avoids integer truncation, e.g. 3 of 8 files gives 0.375,
                     // shown as 37. When m_TotalFileCount is 0 the result is infinity or NaN, not
                     // an exception, and the cast to int gives an undefined percentage.
-                    float completion = ((float)m_FileScanCompleted / (float)m_TotalFileCount);
+                    float completion = ((float)m_FileScanCompleted / m_TotalFileCount);
 
                     // The cast truncates toward zero, so 99.9 shows as 99 and 100 is reached only
                     // when every file has reported.

@@ -54,8 +54,6 @@ namespace TORTEZA.MailConvertor.Presenter
                     pathObjFirst = Registry.GetValue("HKEY_CURRENT_USER\\Software\\Lotus\\Notes\\Installer", "PROGDIR", null);
                     if (pathObjFirst != null)
                     {
-                        var x = Application.ExecutablePath;
-
                         Configuration configs = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
                         // LotusNotesPath and IsFirstRun must already be keys in the config file,
                         // because Settings[...] does not add missing entries.
@@ -75,8 +73,6 @@ namespace TORTEZA.MailConvertor.Presenter
                         // entry makes the check below skip the copy and the marker.
                         objLotusPath.ShowDialog();
 
-                        var x = Application.ExecutablePath;
-
                         Configuration configs = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
                         configs.AppSettings.Settings["LotusNotesPath"].Value = objLotusPath.txtboxLotusNotesPath.Text;
                         configs.AppSettings.Settings["IsFirstRun"].Value = "false";
@@ -88,7 +84,7 @@ namespace TORTEZA.MailConvertor.Presenter
                 string strLotusNotesPath = ConfigurationManager.AppSettings["LotusNotesPath"].ToString();
                 if (!string.IsNullOrEmpty(strLotusNotesPath))
                 {
-                    bool isReg = RegisterLNCOM(strLotusNotesPath);
+                    RegisterLNCOM(strLotusNotesPath);
                     // The marker file is created whatever RegisterLNCOM returns, so a failed copy
                     // or registration is not attempted again on later starts.
                     objLnPrereqFile.Create().Close();
@@ -104,46 +100,45 @@ namespace TORTEZA.MailConvertor.Presenter
             try
             {
                 m_objLogFile.LogInformation("------------- Copying the DLL ------------------------- ");
-                object values = p_LotusNotesPath;
                 string source = Application.StartupPath;
 
                 m_objLogFile.LogInformation("App Path1::" + source);
-                m_objLogFile.LogInformation("Root Path1::" + values.ToString());
+                m_objLogFile.LogInformation("Root Path1::" + p_LotusNotesPath);
 
                 //....chilkatRelDll.lib....
                 if (File.Exists(Path.Combine(source, "ChilkatRelDll.lib")))
-                    File.Copy(Path.Combine(source, "ChilkatRelDll.lib"), Path.Combine(values.ToString(), "ChilkatRelDll.lib"), true);
+                    File.Copy(Path.Combine(source, "ChilkatRelDll.lib"), Path.Combine(p_LotusNotesPath, "ChilkatRelDll.lib"), true);
 
-                m_objLogFile.LogInformation("App Path2::" + source.ToString());
-                m_objLogFile.LogInformation("Root Path2::" + values.ToString());
+                m_objLogFile.LogInformation("App Path2::" + source);
+                m_objLogFile.LogInformation("Root Path2::" + p_LotusNotesPath);
 
                 //....CkBaseRelDll.lib....
                 if (File.Exists(Path.Combine(source, "CkBaseRelDll.lib")))
-                    File.Copy(Path.Combine(source, "CkBaseRelDll.lib"), Path.Combine(values.ToString(), "CkBaseRelDll.lib"), true);
+                    File.Copy(Path.Combine(source, "CkBaseRelDll.lib"), Path.Combine(p_LotusNotesPath, "CkBaseRelDll.lib"), true);
 
-                m_objLogFile.LogInformation("App Path2::" + source.ToString());
-                m_objLogFile.LogInformation("Root Path2::" + values.ToString());
+                m_objLogFile.LogInformation("App Path2::" + source);
+                m_objLogFile.LogInformation("Root Path2::" + p_LotusNotesPath);
 
                 //....lcppn.dll....
                 if (File.Exists(Path.Combine(source, "lcppn.dll")))
-                    File.Copy(Path.Combine(source, "lcppn.dll"), Path.Combine(values.ToString(), "lcppn.dll"), true);
+                    File.Copy(Path.Combine(source, "lcppn.dll"), Path.Combine(p_LotusNotesPath, "lcppn.dll"), true);
 
                 //....PrinoVexInternal.dll....
                 try
                 {
-                    if (File.Exists(Path.Combine(source.ToString(), "PrinoVexInternal.dll")))
-                        File.Copy(Path.Combine(source, "PrinoVexInternal.dll"), Path.Combine(values.ToString(), "PrinoVexInternal.dll"), true);
+                    if (File.Exists(Path.Combine(source, "PrinoVexInternal.dll")))
+                        File.Copy(Path.Combine(source, "PrinoVexInternal.dll"), Path.Combine(p_LotusNotesPath, "PrinoVexInternal.dll"), true);
                 }
                 catch (Exception e)
                 {
                     m_objLogFile.LogError("MainForm Class ::", " RegisterLNCOM() :: ", e);
                 }
 
-                m_objLogFile.LogInformation("App Path::" + source.ToString());
-                m_objLogFile.LogInformation("Root Path::" + values.ToString());
-                m_objLogFile.LogInformation("LN Path::" + values.ToString());
+                m_objLogFile.LogInformation("App Path::" + source);
+                m_objLogFile.LogInformation("Root Path::" + p_LotusNotesPath);
+                m_objLogFile.LogInformation("LN Path::" + p_LotusNotesPath);
                 
-                bool isRegistered = RegisterCOMdll(Path.Combine(values.ToString(), "PrinoVexInternal.dll"));
+                bool isRegistered = RegisterCOMdll(Path.Combine(p_LotusNotesPath, "PrinoVexInternal.dll"));
                 if (isRegistered)
                     return true;
                 else
@@ -164,7 +159,7 @@ namespace TORTEZA.MailConvertor.Presenter
                 // When dllName is already a full path, Path.Combine returns it unchanged, so
                 // strDllPath is the Lotus Notes copy and not a file in the startup folder.
                 string strDllPath = Path.Combine(Application.StartupPath, dllName);
-                m_objLogFile.LogInformation("Dll Name::" + dllName.ToString());
+                m_objLogFile.LogInformation("Dll Name::" + dllName);
                 // /s suppresses regsvr32's message boxes. The quotes keep paths that contain
                 // spaces whole.
                 string strcmdLineRegisterDLL = "/s \"" + strDllPath + "\"";

@@ -173,7 +173,6 @@ namespace TORTEZA.MailConvertor.Presenter
         {
             // Call to get the default profile
             string strProfilesLoc = "Software\\Microsoft\\Windows NT\\CurrentVersion\\Windows Messaging Subsystem\\Profiles";
-            string strMAPIprofiles = "001f6700";
             string strDefaultProfile = "DefaultProfile";
             string strMail = "9207f3e0a3b11019908b08002b2a56c2";
             string strPSTprofiles = "01023d0e";
@@ -206,7 +205,7 @@ namespace TORTEZA.MailConvertor.Presenter
                 {
                     try
                     {
-                        conRes = Convert.ToString(int.Parse("0") + hex);
+                        conRes = "0" + hex;
                     }
                     catch (Exception)
                     {
@@ -294,7 +293,7 @@ namespace TORTEZA.MailConvertor.Presenter
                     {
                         try
                         {
-                            hex = int.Parse("0") + hex;
+                            hex = "0" + hex;
                             strPSTLocation = strPSTLocation + hex;
                         }
                         catch (Exception ex)
@@ -340,7 +339,7 @@ namespace TORTEZA.MailConvertor.Presenter
                 for (int cntr = 0; cntr < mobj.Length; cntr++)
                 {
                     string hex = mobj[cntr].ToString("X");
-                    valofObj = short.Parse(((object)valofObj) + hex);
+                    valofObj = short.Parse(valofObj + hex);
 
 
                 }

@@ -129,12 +129,6 @@ namespace TORTEZA.MailConvertor.View
         {
             try
             {
-                string l_Subject = p_obj.Subject;
-                string l_FolderPath = p_obj.FolderPath;
-                string l_File = p_obj.File;
-                string l_ErrorMsg = p_obj.ErrorMsg;
-                string l_ReaderID = p_obj.ReaderID;
-                ItemType l_TypeofMail = p_obj.Type;
                 if (DGVProgress.InvokeRequired)
                 {
                     // The callback can come from a worker thread, so the grid update is marshalled
@@ -158,7 +152,7 @@ namespace TORTEZA.MailConvertor.View
             {
                 // The fraction of files completed is turned into a whole percentage, truncated
                 // toward zero. Example: 3 of 8 files gives 0.375, which becomes 37.
-                float l_Percentage = (float)p_FilesCompleted / (float)p_TotalFiles;
+                float l_Percentage = (float)p_FilesCompleted / p_TotalFiles;
 
                 int l_intPercentage = (int)(l_Percentage * 100);
 
@@ -189,7 +183,6 @@ namespace TORTEZA.MailConvertor.View
             try
             {
                 string filePath = m_ViewDto.FilterOptionVDTOObj.DestionationPath;
-                string path = string.Empty;
 
                 // Both reports go to a ReportFolder inside the destination path. View Report opens
                 // the same folder.
@@ -201,7 +194,6 @@ namespace TORTEZA.MailConvertor.View
                     Directory.CreateDirectory(filePath);
                 }
 
-                path = filePath;
                 filePath = filePath + Path.DirectorySeparatorChar + "ErrorReport.csv";
 
                 string l_Subject = p_obj.Subject;
@@ -278,7 +270,6 @@ namespace TORTEZA.MailConvertor.View
         private void createReport()
         {
             string fPath = m_ViewDto.FilterOptionVDTOObj.DestionationPath;
-            string path = string.Empty;
 
             fPath = fPath + Path.DirectorySeparatorChar + "ReportFolder";
 
@@ -288,7 +279,6 @@ namespace TORTEZA.MailConvertor.View
                 Directory.CreateDirectory(fPath);
             }
 
-            path = fPath;
             fPath = fPath + Path.DirectorySeparatorChar + "ConversionReport.csv";
 
             StreamWriter l_Sw = new StreamWriter(fPath, false);
@@ -488,7 +478,6 @@ namespace TORTEZA.MailConvertor.View
         /// </summary>
         private void updateStatus(ExportedItem p_obj)
         {
-            bool IsFileNameTrue = false;
             try
             {
                 if (DGVProgress.Rows.Count > 0)
@@ -499,7 +488,6 @@ namespace TORTEZA.MailConvertor.View
                         // stored by addRows.
                         if (DGVProgress[10, i].Value.ToString() == p_obj.File)
                         {
-                            IsFileNameTrue = true;
                             DGVProgress[9, i].Value = "In Progress";
                             updateCounters(i, p_obj.Type, "1");
                             break;
